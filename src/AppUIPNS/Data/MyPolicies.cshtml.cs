@@ -176,15 +176,15 @@ namespace AppUIPNS.Data
                     _InsuranceDataResponse.GetInsurancePolicyDetailsReturn = EncryptOrDecrypt(_InsuranceDataResponse.GetInsurancePolicyDetailsReturn, _env.ContentRootPath);
 
                     /*Developer Comments : Create a Writer directory on the server*/
-                    if (Directory.Exists(_env.ContentRootPath + "\\Writer") == false)
+                    if (Directory.Exists(_env.ContentRootPath + "/Writer") == false)
                     {
                         // The Writer folder is created on demand, so the write below cannot fail
                         // for a missing directory.
-                        Directory.CreateDirectory(_env.ContentRootPath + "\\Writer");
+                        Directory.CreateDirectory(_env.ContentRootPath + "/Writer");
                     }
 
                     /*Developer Comments : Create a file named "Data2.txt" with the content. Used for DEVELOPER TESTING ONLY*/
-                    System.IO.File.WriteAllText(_env.ContentRootPath + "\\Writer\\Data2.txt", _InsuranceDataResponse.GetInsurancePolicyDetailsReturn);
+                    System.IO.File.WriteAllText(_env.ContentRootPath + "/Writer/Data2.txt", _InsuranceDataResponse.GetInsurancePolicyDetailsReturn);
                 }
 
                 string output = _InsuranceDataResponse.GetInsurancePolicyDetailsReturn;
@@ -313,8 +313,8 @@ namespace AppUIPNS.Data
         static string EncryptOrDecrypt(string textWillEncryptOrDecrypt, string SaveLocation)
         {
 
-            using (StreamReader reader_Key = new StreamReader(SaveLocation + "\\EncryptKey.txt"),
-             reader_IV = new StreamReader(SaveLocation + "\\EncryptIV.txt"))
+            using (StreamReader reader_Key = new StreamReader(SaveLocation + "/EncryptKey.txt"),
+             reader_IV = new StreamReader(SaveLocation + "/EncryptIV.txt"))
             {
                 string textEncrypt = reader_Key.ReadToEnd();
                 byte[] ByteEncrypt = Convert.FromBase64String(textEncrypt);
