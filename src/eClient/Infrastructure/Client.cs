@@ -107,6 +107,13 @@ namespace eClient.Infrastructure
                     }
 
                     SiuiConnected = true;
+                    // The certificate the token was issued for is what CanWorkFull and the page report.
+                    var certificate = Utils.GetUserCertificate(false);
+                    SerialNumber = certificate.SerialNumber;
+                    Issuer = certificate.Issuer;
+                    IssuerTo = certificate.Subject;
+                    NotBefore = certificate.GetEffectiveDateString();
+                    NotAfter = certificate.GetExpirationDateString();
                     _notification.AddMessage("SIUI - Conectare realizata");
                     ConsoleNotifyIcon.AddMessage("SIUI", "Conectare realizata");
                     _notification.VisibleSiuiInfo(true);
@@ -258,6 +265,7 @@ namespace eClient.Infrastructure
             // service.
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             JobResponse response = new();
 
@@ -323,6 +331,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             MessageInspectorBehavior messageInspectorBehavior = new MessageInspectorBehavior();
             client.Endpoint.EndpointBehaviors.Add(messageInspectorBehavior);
@@ -395,6 +404,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             // The server certificate must chain to a trusted root, but no revocation check is made
             // for it.
@@ -487,6 +497,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             client.ClientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication
             {
@@ -576,6 +587,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             client.ClientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication
             {
@@ -660,6 +672,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             MessageInspectorBehavior messageInspectorBehavior = new MessageInspectorBehavior();
             client.Endpoint.EndpointBehaviors.Add(messageInspectorBehavior);
@@ -792,6 +805,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             JobResponse response = new();
 
@@ -849,6 +863,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             JobResponse response = new();
 
@@ -910,6 +925,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             JobResponse response = new();
 
@@ -973,6 +989,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             client.ClientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication
             {
@@ -1049,6 +1066,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             client.ClientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication
             {
@@ -1135,6 +1153,7 @@ namespace eClient.Infrastructure
 
             client.ClientCredentials.UserName.UserName = userName.Trim();
             client.ClientCredentials.UserName.Password = password.Trim();
+            client.ClientCredentials.ClientCertificate.Certificate = Utils.GetUserCertificate(false);
 
             client.ClientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication
             {

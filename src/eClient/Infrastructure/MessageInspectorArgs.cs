@@ -7,7 +7,7 @@ namespace eClient.Infrastructure
     /// </summary>
     public class MessageInspectorArgs : EventArgs
     {
-        public eMessageInspectionType MessageInspectionType { get; internal set; }
+        public MessageInspectionType MessageInspectionType { get; internal set; }
         public string Message { get; internal set; }
     }
 }

@@ -65,7 +65,7 @@ namespace eClient.Infrastructure
             var fullPath = Path.Combine(_environment.ContentRootPath, _environment.ApplicationName);
             // One app GUID per install location. For example, content root C:\Apps\eClient with
             // application name eClient gives C_Apps_eClient_eClient. Dots are removed as well.
-            string fileName = fullPath.Replace("\\", "_").Replace(":", "").Replace(".", "");
+            string fileName = fullPath.Replace("\\", "_").Replace("/", "_").Replace(":", "").Replace(".", "");
             string filePath = Path.Combine(path, fileName);
             if (!File.Exists(filePath))
             {

@@ -59,7 +59,7 @@ namespace eClient.Infrastructure
             var fullPath = Path.Combine(_environment.ContentRootPath, _environment.ApplicationName);
             // The naming matches WorkerHostedService, so both services share the same app GUID
             // file for an install.
-            string fileName = fullPath.Replace("\\", "_").Replace(":", "").Replace(".", "");
+            string fileName = fullPath.Replace("\\", "_").Replace("/", "_").Replace(":", "").Replace(".", "");
             string filePath = Path.Combine(path, fileName);
             if (!File.Exists(filePath))
             {
