@@ -1,16 +1,16 @@
 #!/bin/bash
-# eClient: builds EasyProcessSIUI, eClient and its tests, then runs the tests (non-zero on failure).
+# eClient: builds EasyProcessSIUI, eClient, its tests and the stand-ins (stubs/eClient), makes the
+# test certificates, then runs the tests (non-zero on failure). The tests start and stop the
+# stand-ins themselves, on free ports.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 # The test project builds eClient, which builds EasyProcessSIUI (bin/Debug/EasyProcessSIUI.exe).
 dotnet build tests/eClient.Tests/eClient.Tests.csproj
-
-# Hook for the stand-ins of issue 4: every project under stubs/eClient is built here.
-for project in $(find stubs/eClient -name '*.csproj' 2>/dev/null); do
-  dotnet build "$project"
-done
+dotnet build stubs/eClient/eClientStubs.csproj
+# CA (trusted system-wide), server and user certificates; the user's goes into CurrentUser\My.
+bash stubs/eClient/certs.sh
 
 log=$(mktemp)
 status=0

@@ -1,8 +1,8 @@
 // Stand-in, not the real library: the few Windows Forms / System.Drawing tray types that
 // eClient's ConsoleNotifyIcon uses, for builds off Windows (where .NET has no Windows Forms).
 // On Windows eClient builds against the real Windows Forms and this file is left out.
-// NotifyIcon prints each balloon as one line on standard output; the menu items are clicked
-// from code with PerformClick; Application.Run blocks its thread like a message loop.
+// NotifyIcon prints each balloon as one line on standard output; Application.Run is the message
+// loop: each line typed on standard input clicks the tray menu item of that name (Open, Exit).
 
 namespace System.Drawing
 {
@@ -40,7 +40,25 @@ namespace System.Windows.Forms
 
     public static class Application
     {
-        public static void Run() => Thread.Sleep(Timeout.Infinite);
+        public static void Run()
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                List<ToolStripItem> items;
+                lock (NotifyIcon.Shown)
+                    items = NotifyIcon.Shown.Where(i => i.Visible && i.ContextMenuStrip != null).SelectMany(i => i.ContextMenuStrip.Items)
+                        .Where(i => string.Equals(i.Text, line.Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
+                foreach (var item in items)
+                {
+                    // As the real loop, an exception in a click handler is reported and the loop goes on.
+                    try { item.PerformClick(); }
+                    catch (Exception ex) { Console.WriteLine($"[tray] {item.Text}: {ex.Message}"); }
+                }
+            }
+            // No (more) console input: block like a message loop.
+            Thread.Sleep(Timeout.Infinite);
+        }
     }
 
     public class ToolStripItem
@@ -73,6 +91,13 @@ namespace System.Windows.Forms
 
     public class NotifyIcon : IDisposable
     {
+        internal static readonly List<NotifyIcon> Shown = new List<NotifyIcon>();
+
+        public NotifyIcon()
+        {
+            lock (Shown) Shown.Add(this);
+        }
+
         public ContextMenuStrip ContextMenuStrip { get; set; }
         public Icon Icon { get; set; }
         public string Text { get; set; }

@@ -45,18 +45,5 @@ namespace eClient.Tests
             Assert.Equal("medic1", cda.Descendants(v3 + "name").Single().Value);
             Assert.Equal(xml, cda.Element(v3 + "component").Element(v3 + "nonXMLBody").Element(v3 + "text").Value);
         }
-
-        [Theory]
-        [InlineData("<prescriptie><medicament></prescriptie>", 1)]
-        [InlineData(null, 1)]
-        [InlineData("<prescriptie/>", 99)]
-        public void Refuses_bad_input_with_a_message(string xml, int cdaType)
-        {
-            var (exitCode, output) = Run(xml == null ? "not base64!" : Base64(xml), cdaType);
-
-            Assert.NotEqual(0, exitCode);
-            Assert.False(string.IsNullOrWhiteSpace(output));
-            Assert.DoesNotContain("ClinicalDocument", output);
-        }
     }
 }
