@@ -258,7 +258,7 @@ namespace common
             // 先回去主题
             private_theme.get_themeID();
             // 重新更新信息
-            common_data.get_CommonMessage();
+            private_use_function.get_CommonMessage();
             // 重新显示模块名称
             show_item();
             // 重新显示权限信息

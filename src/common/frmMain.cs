@@ -20,6 +20,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
+using eHelp;
 
 namespace common
 {
@@ -191,7 +192,7 @@ namespace common
                 // Keeps the system's long date in private_common.ePlat_dateTime for later use.
                 private_common.ePlat_dateTime = common_function.System_LongDate;
 
-                if (private_common.help_button_show_Flag)
+                if (standard_data.help_button_show_Flag)
                     button_Operate_Help.Visible = true;
                 else button_Operate_Help.Visible = false;
 
@@ -199,8 +200,8 @@ namespace common
                 do_timer_clear();
 
                 common_init_data.item_more();
-                common_data.get_CommonMessage();
-                common_data.get_goods_color_showState();
+                private_use_function.get_CommonMessage();
+                private_common.get_goods_color_showState();
 
                 // Sets the print flag, publishes the status strips and progress bar, and loads the
                 // operator's search modes from the database, all before the form is drawn.

@@ -9,9 +9,9 @@ namespace common
 {
     class ftp_client
     {
-        public static string ftp_url = "ftp://203.0.113.10:41968/";
-        public static string ftp_userName = "administrator";
-        public static string ftp_password = "<FTP_PASSWORD>";
+        public static string ftp_url = System.Configuration.ConfigurationManager.AppSettings["ftp_url"];
+        public static string ftp_userName = System.Configuration.ConfigurationManager.AppSettings["ftp_userName"];
+        public static string ftp_password = System.Configuration.ConfigurationManager.AppSettings["ftp_password"];
 
 
         public static bool DownloadFileWithProgress(string ftpServerUrl, string username, string password, string remoteFilePath, string localFilePath, Action<long, long, double> progressCallback = null)
