@@ -104,6 +104,7 @@ namespace common
             this.label_bank_depart_staff.TabIndex = 22;
             this.label_bank_depart_staff.Text = "员工名称";
             this.label_bank_depart_staff.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.label_bank_depart_staff.Click += new System.EventHandler(this.label_bank_depart_staff_Click);
             // 
             // label_Authorize
             // 

@@ -499,6 +499,9 @@ namespace common
         {
             frmStaff_Message frm = new frmStaff_Message();
             frm.ShowDialog();
+            // 保存的平台肤色用于主界面图片和桌面底色
+            show_menu_desk_backgroundImage(standard_data.operator_theme_ID);
+            foreach (Form child in MdiChildren) (child as frmLocal_mobule)?.init_color();
         }
 
         /// <summary>
@@ -783,11 +786,11 @@ namespace common
                     common_query.goods_CXFS = new common_query.cxfs[] {
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("条形码")])     ,"条形码")        ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("自编码")])      ,"自编码")        ,
-                       new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("条形码自编码")]) ,"条形码自编码") ,
+                       new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("条形码自编码")]) ,"条形码+自编码") ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("货号")])       ,"货号")          ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("拼音")])       ,"拼音")          ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("五笔")])       ,"五笔")          ,
-                       new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("拼音五笔")])    ,"拼音五笔")      ,
+                       new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("拼音五笔")])    ,"拼音+五笔")      ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("商品名称")])    ,"商品名称")      ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("生产厂家")])    ,"生产厂家")      ,
                        new common_query.cxfs(Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("特色码")])      ,"特色码")
@@ -1057,6 +1060,7 @@ namespace common
                             from CDS_staff where ID='" + sql_text(standard_data.operator_ID) + "' ";
                 DataTable dt = new DataTable();
                 standard_sql.exeSqlCommon_Base(sqlstr, ref dt);
+                common_query.goods_dm_count = 0;
                 if (dt.Rows.Count > 0)
                 {
                     // Each enabled flag adds one to goods_dm_count, and the number next to it is

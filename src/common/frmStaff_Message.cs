@@ -52,13 +52,13 @@ namespace common
                     textBox_bz.Text = dt.Rows[0][dt.Columns.IndexOf("staff_bz")].ToString();
                     // 照片
                     current_theme_ID = dt.Rows[0][dt.Columns.IndexOf("ePT_theme_ID")].ToString();
-                    comboBox_ePT_skinTheme.SelectedValue = current_theme_ID;
+                    comboBox_ePT_skinTheme.SelectedValue = dt.Rows[0][dt.Columns.IndexOf("ePT_theme_ID")];
+                    init_flag = true;
                     byte[] PicByte = (byte[])(dt.Rows[0][dt.Columns.IndexOf("staff_photo")]);
                     MemoryStream ms = new MemoryStream(PicByte);
                     //图片数据转换为BMP格式，先要加载System.Drawing命名空间  
                     this.pictureBox_main.BackgroundImage = Image.FromStream(ms);
                 }
-                init_flag = true;
             }
             catch
             {
@@ -99,7 +99,7 @@ namespace common
 
                 // 赋值
                 standard_data.operator_photo = pictureBox_main.BackgroundImage;
-                standard_data.operator_theme_ID = comboBox_ePT_skinTheme.SelectedValue.ToString();
+                standard_data.operator_theme_ID = comboBox_ePT_skinTheme.SelectedValue?.ToString();
                 this.Close();
             }
             catch

@@ -20,13 +20,33 @@ static Display *display(void)
 
 typedef int (*EnumWindowsProc)(void *hWnd, void *lParam);
 
+/* The window manager's client list (_NET_CLIENT_LIST): under a reparenting window manager the
+ * children of the root are its frames, not the programs' windows. NULL when there is none. */
+static Window *client_list(Display *d, unsigned long *n)
+{
+    Atom type;
+    int format;
+    unsigned long after;
+    unsigned char *data = NULL;
+    Atom list = XInternAtom(d, "_NET_CLIENT_LIST", True);
+    if (list == None || XGetWindowProperty(d, DefaultRootWindow(d), list, 0, 4096, False, XA_WINDOW,
+                                           &type, &format, n, &after, &data) != Success || !data)
+        return NULL;
+    return (Window *)data;
+}
+
 /* Calls proc for each top-level window until it returns 0. */
 int EnumWindows(EnumWindowsProc proc, void *lParam)
 {
     Display *d = display();
     Window root, parent, *children = NULL;
-    unsigned int n, i;
-    if (!d || !XQueryTree(d, DefaultRootWindow(d), &root, &parent, &children, &n))
+    unsigned int n = 0, i;
+    unsigned long count;
+    if (!d)
+        return 0;
+    if ((children = client_list(d, &count)))
+        n = (unsigned int)count;
+    else if (!XQueryTree(d, DefaultRootWindow(d), &root, &parent, &children, &n))
         return 0;
     for (i = 0; i < n; i++)
         if (!proc((void *)(uintptr_t)children[i], lParam))
@@ -86,6 +106,15 @@ int SetForegroundWindow(void *hWnd)
         return 0;
     XRaiseWindow(d, w);
     XSetInputFocus(d, w, RevertToParent, CurrentTime);
+    { /* a window manager raises its frame when asked through _NET_ACTIVE_WINDOW */
+        XEvent e = {0};
+        e.xclient.type = ClientMessage;
+        e.xclient.window = w;
+        e.xclient.message_type = XInternAtom(d, "_NET_ACTIVE_WINDOW", False);
+        e.xclient.format = 32;
+        e.xclient.data.l[0] = 1;
+        XSendEvent(d, DefaultRootWindow(d), False, SubstructureRedirectMask | SubstructureNotifyMask, &e);
+    }
     XFlush(d);
     return 1;
 }
