@@ -6,7 +6,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 packages="mono-devel libmono-system-windows-forms4.0-cil libmono-system-data4.0-cil xvfb xauth openbox
-  x11-utils fonts-wqy-microhei postgresql python3-pyftpdlib gcc libc6-dev libx11-dev"
+  x11-utils fonts-wqy-microhei postgresql python3-pyftpdlib gcc libc6-dev libx11-dev libxres-dev"
 # shellcheck disable=SC2086
 dpkg -s $packages >/dev/null 2>&1 || DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends $packages
 [ "${1:-}" = packages ] && exit 0

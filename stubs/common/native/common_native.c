@@ -4,6 +4,7 @@
  * Mono's Windows Forms. dllmap.config maps the names here; build.sh builds it and adds the map. */
 #include <X11/Xlib.h>
 #include <X11/Xatom.h>
+#include <X11/extensions/XRes.h>
 #include <malloc.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -70,6 +71,16 @@ unsigned int GetWindowThreadProcessId(void *hWnd, unsigned int *lpdwProcessId)
         if (count == 1)
             pid = (unsigned int)*(unsigned long *)data;
         XFree(data);
+    }
+    /* Mono's Windows Forms sets no _NET_WM_PID: ask the server which client made the window. */
+    XResClientIdSpec spec = { (XID)(uintptr_t)hWnd, XRES_CLIENT_ID_PID_MASK };
+    XResClientIdValue *ids = NULL;
+    long n = 0;
+    if (d && !pid && XResQueryClientIds(d, 1, &spec, &n, &ids) == Success) {
+        for (long i = 0; i < n; i++)
+            if (XResGetClientPid(&ids[i]) > 0)
+                pid = (unsigned int)XResGetClientPid(&ids[i]);
+        XResClientIdsDestroy(n, ids);
     }
     if (lpdwProcessId)
         *lpdwProcessId = pid;
