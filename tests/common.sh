@@ -4,6 +4,9 @@
 set -euo pipefail
 repo="$(cd "$(dirname "$0")/.." && pwd)"
 bash "$repo/src/common/sql/setup.sh"
+# the local FTP server the download tests fetch from (as in start-common.sh)
+[ -d "$repo/stubs/common/bin/ftp/tool" ] || bash "$repo/stubs/common/ftp.sh" build
+(exec 3<>/dev/tcp/127.0.0.1/"${COMMON_FTP_PORT:-2121}") 2>/dev/null || bash "$repo/stubs/common/ftp.sh" start
 dotnet build "$repo/tests/common.Tests/common.Tests.csproj" -c Release -nologo -v q -clp:ErrorsOnly
 out="$repo/tests/common.Tests/bin/Release/net48"
 packages="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')"

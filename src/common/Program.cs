@@ -68,6 +68,7 @@ namespace common
 
             private_use_function.get_CommonMessage();
             private_theme.get_themeID();
+            do_download.exam_client_ver_download();
             get_main_func_backColor();
             return true;
         }

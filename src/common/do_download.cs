@@ -78,6 +78,7 @@ namespace common
                 {
                     //更新软件  
                     WebClient webClient1 = new WebClient();
+                    webClient1.Credentials = new NetworkCredential(ftp_client.ftp_userName, ftp_client.ftp_password);
                     webClient1.DownloadFile(ftp_client.ftp_url + "eClient.exe", System.Windows.Forms.Application.StartupPath + "\\eClient_update.exe");
                 }
             }
@@ -124,7 +125,9 @@ namespace common
                     {
                         using (Image image = Image.FromStream(memoryStream))
                         {
-                            image.Save(imageName, System.Drawing.Imaging.ImageFormat.Png);
+                            // through a managed stream: MONO_IOMAP does not reach the native image writer
+                            using (FileStream file = File.Create(imageName))
+                                image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
                         }
                     }
                 }

@@ -135,7 +135,8 @@ namespace common
                 {
                     strSql = @"select sys_module.ID AS module_ID,'false' AS limit_module_auto_FLag,
                                       sys_module.name_show AS module_name_show,sys_module.name_full AS module_name_full,
-                                      sys_module.image_Item AS module_image_Item,sys_module.file_Ver AS module_file_Ver,sys_module.frm_Name AS module_frm_Name
+                                      sys_module.image_Item AS module_image_Item,sys_module.file_Ver AS module_file_Ver,sys_module.frm_Name AS module_frm_Name,
+                                      sys_theme_module.ID AS theme_module_ID,sys_theme_module.image_TB_big AS module_image_TB_big,sys_theme_module.image_file_name AS module_image_file_name
                                  from sys_module inner join sys_theme_module on sys_module.ID=sys_theme_module.module_ID
                                                  inner join sys_theme on sys_theme.ID=sys_theme_module.theme_ID
                                 where sys_theme.DM='default'
@@ -352,7 +353,7 @@ namespace common
                 {
                     frmDown_file frm = new frmDown_file();
                     frm.file_list = filelist;
-                    frm.file_Path = Path.Combine(Application.StartupPath, "bin");
+                    frm.file_Path = private_common.path_remote;
                     frm.file_in_ftp_path = "remote";
                     frm.ShowDialog();
                 }

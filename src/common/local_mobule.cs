@@ -34,7 +34,7 @@ namespace common
             toolTip_main.SetToolTip(label_cmd_Name, name_full);
             my_color = BackColor;
             label_ver.Visible = false;
-            tool_file = Application.StartupPath + @"\tool\" + frm_Name + ".dll";
+            tool_file = Application.StartupPath + @"\tool\" + frm_Name + ".Dll";
         }
 
         private void local_mobule_Click(object sender, EventArgs e)
