@@ -137,7 +137,7 @@ namespace common
             try
             {
                 toolStripTextBox_name.Text = "【"+label_cmd_Name.Text+ "】";
-                label_ver.Text = System.Diagnostics.FileVersionInfo.GetVersionInfo(tool_file).ProductVersion;
+                if (System.IO.File.Exists(tool_file)) label_ver.Text = System.Diagnostics.FileVersionInfo.GetVersionInfo(tool_file).ProductVersion;
 
                 string strCom = "select check_Ver_Flag,file_Ver from sys_module where ID='" + (mobule_ID ?? "").Replace("'", "''") + "'";
                 DataTable dt = new DataTable();
