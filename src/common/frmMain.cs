@@ -681,14 +681,15 @@ namespace common
         }
 
         /// <summary>
-        /// Exits only after a yes answer; Application.Exit raises FormClosing, and
-        /// frmMain_FormClosing then logs and ends the process.
+        /// Exits only after a yes answer; Close raises FormClosing, and frmMain_FormClosing then
+        /// logs and ends the process (under Mono, Application.Exit holds its form list locked while
+        /// FormClosing runs, so the Environment.Exit there never finishes).
         /// </summary>
         private void toolStripMenuItem_power_ShutDown_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("是否退出系统？", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                 return;
-            Application.Exit();
+            this.Close();
         }
 
         [DllImport("user32.dll")]
