@@ -16,7 +16,7 @@ public class MainWindowTests
 {
     static readonly string repo = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../../.."));
 
-    // Signs in, opens frmMain after the loading bar and waits for the desk and the start menu. Open
+    // Signs in, opens frmMain after a plain wait form and waits for the desk and the start menu. Open
     // message boxes are closed (and counted) every 200 ms; other forms go to the answer handler.
     class Main : IDisposable
     {
@@ -45,8 +45,10 @@ public class MainWindowTests
             standard_data.Computer_IP = null;
             private_use_function.Get_Local_main_mac_IP();
             Assert.True(Program.start_client());
-            Program.show_wait();
-            Form wait = Program.frm_wait;
+            // the loading bar on its own UI thread is the start chain's test; a second X11 UI thread
+            // in every test here races Mono's shared expose lists
+            Form wait = Program.frm_wait = new Form();
+            wait.Show();
             Program.frm_main = form = new frmMain();
             form.Show();
             pump(() => wait.IsDisposed && my_module_function.toolStrip_menu == menu && menu.Items.OfType<ToolStripButton>().Any());
