@@ -13,7 +13,6 @@ namespace common
         public static ToolStripDropDownButton item_more_button;
 
         public static DataTable dt_theme_module = new DataTable();   //主题的模块图标
-        public static DataTable dt_limit_module = new DataTable();   //操作员有权限的模块
 
         //"更多"项：功能栏放不下的功能放在它的下拉里
         public static void item_more()
@@ -43,9 +42,10 @@ namespace common
             dt_theme_module = dt;
         }
 
+        //操作员有权限的模块：即开始菜单的数据（my_module_function.dt_staff_menu）
         public static void init_Limit_module_function()
         {
-            dt_limit_module = my_module_function.get_staff_module();
+            my_module_function.init_staff_memu_Data();
         }
 
         //主题的功能图片由 do_download 存为 image\*.png，模块按文件名读取
