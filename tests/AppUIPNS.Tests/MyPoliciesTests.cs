@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Logging;
 using Xunit;
 
 namespace AppUIPNS.Tests;
@@ -53,6 +54,17 @@ public sealed class OutsideServices : IAsyncDisposable
         });
 
     public ValueTask DisposeAsync() => app.DisposeAsync();
+}
+
+/// Keeps every line the site logs.
+public sealed class LogLines : ILoggerProvider, ILogger
+{
+    public readonly System.Collections.Concurrent.ConcurrentQueue<string> Lines = new();
+    public ILogger CreateLogger(string category) => this;
+    public IDisposable BeginScope<T>(T state) => null;
+    public bool IsEnabled(LogLevel level) => true;
+    public void Log<T>(LogLevel level, EventId id, T state, Exception exception, Func<T, Exception, string> format) => Lines.Enqueue(format(state, exception));
+    public void Dispose() { }
 }
 
 public class MyPoliciesTests : IClassFixture<OutsideServices>, IDisposable
@@ -150,15 +162,29 @@ public class MyPoliciesTests : IClassFixture<OutsideServices>, IDisposable
     }
 
     [Fact]
-    public async Task ExceptionBecomesRedirectToAnErrorPageShowingItsMessage()
+    public async Task OtherChildrenOfAnInsuranceBesideItsPolicyAreSkipped()
+    {
+        services.Replies["u-extra"] = (200, "<R>" + Insurance(1, "PN-C").Replace("</INSURANCE>", "<NOTE>card</NOTE></INSURANCE>") + "</R>");
+        var page = await (await OpenPolicies(site, "uuid=u-extra&cnp=285")).Content.ReadAsStringAsync();
+
+        Assert.Contains("<td>PN-C</td><td>HAS-1</td><td>13.02.2025</td>", page);
+    }
+
+    [Fact]
+    public async Task ExceptionIsLoggedWholeAndBecomesRedirectToTheGeneralErrorPage()
     {
         services.Replies["u-bad"] = (200, "<R><INSURANCE><POLICY><POLICYID>x</POLICYID>");
-        var client = site.CreateClient();
+        var log = new LogLines();
+        using var loggedSite = site.WithWebHostBuilder(b => b.ConfigureLogging(l => l.AddProvider(log)));
+        var client = loggedSite.CreateClient();
         await client.GetAsync("/StubSignIn?uuid=u-bad&cnp=285");
         var response = await client.GetAsync("/MyPolicies");
+        var page = await response.Content.ReadAsStringAsync();
 
-        Assert.StartsWith("/Home/Internalservererror/", response.RequestMessage.RequestUri.AbsolutePath);
-        Assert.Contains("Internal server error : ", await response.Content.ReadAsStringAsync());
+        Assert.Equal("/Home/Internalservererror/%22Internal%20server%20error%22", response.RequestMessage.RequestUri.AbsolutePath);
+        Assert.Contains("<p>&quot;Internal server error&quot;</p>", page);
+        Assert.DoesNotContain("Unexpected end", page);
+        Assert.Contains(log.Lines, l => l.Contains("HandleGlobalExceptionsAsync") && l.Contains("System.Xml.XmlException: Unexpected end"));
     }
 
     [Fact]

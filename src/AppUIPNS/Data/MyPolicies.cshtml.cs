@@ -69,7 +69,7 @@ namespace AppUIPNS.Data
                 // stays empty and the check below reports an internal server error.
                 if (appSettingsModel.bIsSOAPService == false)
                 {
-                    var client = new HttpClient();
+                    using var client = new HttpClient();
                     UriBuilder uriBuilder;
                     HttpResponseMessage _httpResponse_;
                     /*Developer Comments: Authenticate the API request*/
@@ -139,7 +139,7 @@ namespace AppUIPNS.Data
                 string strOtsDownResp = _InsuranceDataResponse.GetInsurancePolicyDetailsReturn.ToLower();
                 // Matching is done on the lower-cased body, so the service markers are found in
                 // any letter case.
-                if (strOtsDownResp.Contains(ConstantValues._000052) || strOtsDownResp.Contains(strResponse.ToLower()))
+                if (strOtsDownResp.Contains(ConstantValues._000052))
                 {
                     HttpContext.Session.SetString(ConstantValues.strErrorcodetype, ConstantValues.strError);
                     HttpContext.Session.SetString(ConstantValues.strErrorcodeVal, ConstantValues.strInternalServerError);
@@ -243,7 +243,7 @@ namespace AppUIPNS.Data
                 _logger.LogError(gx.InnerException?.ToString());
                 _logger.LogError(gx.StackTrace);
                 Status = ConstantValues.Error; Message = ConstantValues.strInternalServerError;
-                throw gx ;
+                throw;
             }
         }
 
@@ -258,9 +258,9 @@ namespace AppUIPNS.Data
             {
                 return;
             }
-            // Every child element is visited and each one overwrites all fields, so the values
-            // read from the last child win.
-            foreach (System.Xml.Linq.XElement pl in iel.Elements())
+            // Every POLICY child is visited and each one overwrites all fields, so the values
+            // read from the last POLICY win.
+            foreach (System.Xml.Linq.XElement pl in iel.Elements("POLICY"))
             {
                 clsInsurancePolicies.CARDBLOCKED = GetElementValueFromElement(pl, "CARDBLOCKED");
                 clsInsurancePolicies.PASSPORT = GetElementValueFromElement(pl, "PASSPORT");

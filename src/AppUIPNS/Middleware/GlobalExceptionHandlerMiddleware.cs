@@ -35,20 +35,20 @@ namespace AppUIPNS.Middleware
             catch (Exception ex)
             {
                 logger.LogError($"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync  3");
-                await logger.LogErrorAsync($"{nameof(GlobalExceptionHandlerMiddleware)}", $"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync {DateTime.Now.ToString(ConstantValues.ddmmyyyy_hhmmss__tt)}");
+                await logger.LogErrorAsync($"{nameof(GlobalExceptionHandlerMiddleware)}", $"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync {DateTime.Now.ToString(ConstantValues.ddmmyyyy_hhmmss__tt)} {ex}");
                 // Handle the exception
                 await HandleExceptionAsync(context, ex);
             }
         }
 
         /// <summary>
-        /// The exception message is JSON-serialized into a quoted string and placed in the URL path
-        /// of the error page.
+        /// The general error text is JSON-serialized into a quoted string and placed, escaped, in the
+        /// URL path of the error page; the exception itself is only logged.
         /// </summary>
         protected async Task HandleExceptionAsync(HttpContext context, Exception exception)
         {
-            string strResponse = JsonSerializer.Serialize($"{ConstantValues.strInternalServerError} : {exception.Message}");
-            context.Response.Redirect($"{ConstantValues.LocalHost}/Home/Internalservererror/{strResponse}");
+            string strResponse = JsonSerializer.Serialize(ConstantValues.strInternalServerError);
+            context.Response.Redirect($"{ConstantValues.LocalHost}/Home/Internalservererror/{Uri.EscapeDataString(strResponse)}");
         }
     }
 }
