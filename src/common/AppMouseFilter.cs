@@ -14,7 +14,8 @@ namespace common
                 int x = (int)(m.LParam.ToInt64() & 0xFFFF);
                 int y = (int)((m.LParam.ToInt64() >> 16) & 0xFFFF);
 
-                MouseDown?.Invoke(null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                MouseButtons button = m.Msg == 0x0204 ? MouseButtons.Right : m.Msg == 0x0207 ? MouseButtons.Middle : MouseButtons.Left;
+                MouseDown?.Invoke(null, new MouseEventArgs(button, 1, x, y, 0));
             }
             return false;
         }

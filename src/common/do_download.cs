@@ -19,8 +19,8 @@ namespace common
 
             try
             {
-                WebClient webClient1 = new WebClient();
-                webClient1.DownloadFile(url + fileName_source, file_target);
+                using (WebClient webClient1 = new WebClient())
+                    webClient1.DownloadFile(url + fileName_source, file_target);
 
                 result = true;
             }
@@ -77,9 +77,11 @@ namespace common
                 if (DT.Rows[0][0].ToString() != private_common.ver_Client)
                 {
                     //更新软件  
-                    WebClient webClient1 = new WebClient();
-                    webClient1.Credentials = new NetworkCredential(ftp_client.ftp_userName, ftp_client.ftp_password);
-                    webClient1.DownloadFile(ftp_client.ftp_url + "eClient.exe", System.Windows.Forms.Application.StartupPath + "\\eClient_update.exe");
+                    using (WebClient webClient1 = new WebClient())
+                    {
+                        webClient1.Credentials = new NetworkCredential(ftp_client.ftp_userName, ftp_client.ftp_password);
+                        webClient1.DownloadFile(ftp_client.ftp_url + "eClient.exe", System.Windows.Forms.Application.StartupPath + "\\eClient_update.exe");
+                    }
                 }
             }
             catch(Exception ex)

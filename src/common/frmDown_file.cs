@@ -53,6 +53,7 @@ namespace common
                 var fileName = file_list[i].ToString();
                 label_file_count.Text = string.Format("{0}/{1}", i + 1, file_list.Count);
                 string url_file = ftp_client.ftp_url + file_in_ftp_path + "/" + fileName;
+                string save_file = null; // 已创建的本地文件，下载失败时删除
                 // 创建FTP请求对象
                 try
                 {
@@ -76,7 +77,7 @@ namespace common
                     // 使用FtpWebResponse获取文件大小
                     label_file_count.Text += " 文件大小：" + ftp_client.Format_FileSize(totle_size);
 
-                    progressBar_main.Maximum = (int)totle_size; // long类型无法接收             
+                    progressBar_main.Maximum = (int)Math.Min(totle_size, int.MaxValue); // long类型无法接收，超过int的部分不计
                     progressBar_main.Value = 0;
                     DateTime dt_start = DateTime.Now; // 记录开始时间
 
@@ -87,13 +88,14 @@ namespace common
                         {
                             using (FileStream file_stream = File.Create(Path.Combine(file_Path, change_file_name_Flag ? new_file_name : fileName)))
                             {
+                                save_file = file_stream.Name;
                                 byte[] buffer = new byte[4096];
                                 int bytes_read;
                                 while ((bytes_read = await response_stream.ReadAsync(buffer, 0, buffer.Length)) > 0)
                                 {
                                     await file_stream.WriteAsync(buffer, 0, bytes_read);
                                     // 进度条
-                                    progressBar_main.Value += bytes_read;
+                                    progressBar_main.Value = (int)Math.Min((long)progressBar_main.Value + bytes_read, progressBar_main.Maximum);
                                     label_percent.Text = ftp_client.Calculate_Progress(progressBar_main.Value, progressBar_main.Maximum);
                                     // 速度
                                     TimeSpan elapsed = DateTime.Now - dt_start;
@@ -106,6 +108,8 @@ namespace common
                 catch (Exception ex)
                 {
                     label_message.Text += "下载错误：" + ex.Message;
+                    if (save_file != null) File.Delete(save_file);
+                    MessageBox.Show("下载错误：" + ex.Message);
                 }
             }
 

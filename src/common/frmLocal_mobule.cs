@@ -92,7 +92,7 @@ namespace common
                 names.Add(name);
                 parameters.Add(new SqlParameter(name, values[i]));
             }
-            return string.Join(",", names.ToArray());
+            return names.Count > 0 ? string.Join(",", names.ToArray()) : "null"; // 空列表：in (null) 不匹配任何模块
         }
         
         private void show_item()
@@ -162,6 +162,11 @@ namespace common
                 standard_sql.exeSqlCommon_Base(strSql, ref bbsTable, sqlParameters.ToArray());
 
                 // 清空显示区域
+                foreach (local_mobule old_mobule in panel_mobule_list.Controls.Cast<local_mobule>().ToList())
+                {
+                    old_mobule.Dispose();
+                    old_mobule.pictureBox_cmd.BackgroundImage?.Dispose();
+                }
                 panel_mobule_list.Controls.Clear();
 
                 for (int i = 0; i < bbsTable.Rows.Count; i++)
@@ -246,7 +251,7 @@ namespace common
             }
             catch (Exception ex)
             {
-                string err = ex.Message;
+                MessageBox.Show(ex.Message);
             }
         }
 

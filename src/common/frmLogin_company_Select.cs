@@ -54,6 +54,11 @@ namespace common
         }
         private void button_select_Click(object sender, EventArgs e)
         {
+            if (this.comboBox_company.SelectedValue == null)
+            {
+                MessageBox.Show("请选择公司。", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             if (this.checkBox_default.Checked)
             {
                 dr_select = this.DT_company_group.Select(string.Format("company_ID={0}", this.comboBox_company.SelectedValue)).FirstOrDefault();

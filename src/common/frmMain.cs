@@ -562,8 +562,8 @@ namespace common
         private void panel_top_Paint(object sender, PaintEventArgs e)
         {
             Panel control = sender as Panel;
-            Pen divisionLine = new Pen(Color.FromArgb(230, 230, 230));
-            e.Graphics.DrawLine(divisionLine, new Point(0, control.Height - 1), new Point(control.Width, control.Height - 1));
+            using (Pen divisionLine = new Pen(Color.FromArgb(230, 230, 230)))
+                e.Graphics.DrawLine(divisionLine, new Point(0, control.Height - 1), new Point(control.Width, control.Height - 1));
         }
 
         private void label_ver_Paint(object sender, PaintEventArgs e)
@@ -577,8 +577,8 @@ namespace common
         private void button_form_cmd_min_Paint(object sender, PaintEventArgs e)
         {
             Button control = sender as Button;
-            Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220));
-            e.Graphics.DrawLine(divisionLine, new Point(1, control.Height / 4), new Point(1, control.Height / 4 * 3));
+            using (Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220)))
+                e.Graphics.DrawLine(divisionLine, new Point(1, control.Height / 4), new Point(1, control.Height / 4 * 3));
         }
 
         /// <summary>
@@ -587,8 +587,8 @@ namespace common
         private void panel_bottom_Paint(object sender, PaintEventArgs e)
         {
             Panel control = sender as Panel;
-            Pen divisionLine = new Pen(Color.LightGray);
-            e.Graphics.DrawLine(divisionLine, new Point(0, 1), new Point(control.Width, 1));
+            using (Pen divisionLine = new Pen(Color.LightGray))
+                e.Graphics.DrawLine(divisionLine, new Point(0, 1), new Point(control.Width, 1));
         }
 
         /// <summary>
@@ -624,8 +624,8 @@ namespace common
         private void panel_bottom_left_menu_Paint(object sender, PaintEventArgs e)
         {
             Panel control = sender as Panel;
-            Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220));
-            e.Graphics.DrawLine(divisionLine, new Point(control.Width - 1, 0), new Point(control.Width - 1, control.Height));
+            using (Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220)))
+                e.Graphics.DrawLine(divisionLine, new Point(control.Width - 1, 0), new Point(control.Width - 1, control.Height));
         }
 
         /// <summary>
@@ -653,8 +653,8 @@ namespace common
         private void panel_bottom_right_desk_Paint(object sender, PaintEventArgs e)
         {
             Panel control = sender as Panel;
-            Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220));
-            e.Graphics.DrawLine(divisionLine, new Point(1, 0), new Point(1, control.Height));
+            using (Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220)))
+                e.Graphics.DrawLine(divisionLine, new Point(1, 0), new Point(1, control.Height));
         }
 
         /// <summary>
@@ -663,8 +663,8 @@ namespace common
         private void panel_right_Paint(object sender, PaintEventArgs e)
         {
             Panel control = sender as Panel;
-            Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220));
-            e.Graphics.DrawLine(divisionLine, new Point(1, 0), new Point(1, control.Height));
+            using (Pen divisionLine = new Pen(Color.FromArgb(220, 220, 220)))
+                e.Graphics.DrawLine(divisionLine, new Point(1, 0), new Point(1, control.Height));
         }
 
         /// <summary>
@@ -1057,7 +1057,7 @@ namespace common
                 string sqlstr = @"select goods_CX_txmSel,goods_CX_txm,goods_CX_hhSel,goods_CX_hh,
                                   goods_CX_pySel,goods_CX_py,goods_CX_wbSel,goods_CX_wb,
                                   goods_CX_spmcSel,goods_CX_spmc,goods_CX_sccjSel,goods_CX_sccj,
-                                  goods_CX_zdySel,goods_CX_zdy,goods_CX_txm_zdySel,goods_CX_txm_zdy,goods_dm
+                                  goods_CX_zdySel,goods_CX_zdy,goods_CX_txm_zdySel,goods_CX_txm_zdy,goods_CX_py_wbSel,goods_CX_tsmSel,goods_dm
                             from CDS_staff where ID='" + sql_text(standard_data.operator_ID) + "' ";
                 DataTable dt = new DataTable();
                 standard_sql.exeSqlCommon_Base(sqlstr, ref dt);
@@ -1098,6 +1098,11 @@ namespace common
                     if (Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("goods_CX_txm_zdySel")]))
                         common_query.goods_dm_count++;
                     common_query.goods_CX_txm_zdy = Convert.ToInt16(dt.Rows[0][dt.Columns.IndexOf("goods_CX_txm_zdy")]);
+
+                    if (Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("goods_CX_py_wbSel")]))
+                        common_query.goods_dm_count++;
+                    if (Convert.ToBoolean(dt.Rows[0][dt.Columns.IndexOf("goods_CX_tsmSel")]))
+                        common_query.goods_dm_count++;
 
                     // The saved mode is taken as text as it stands, so it has to equal a menu text
                     // to be ticked.
@@ -1191,8 +1196,8 @@ namespace common
                     }, IntPtr.Zero);
                 }
 
-                // If no window of that process is found, nothing is shown, and any exception in
-                // this method is swallowed without a message.
+                // If no window of that process is found, nothing is shown; an exception in this
+                // method is shown in a message box.
                 if (_target_Hwnd != IntPtr.Zero)
                 {
                     // 将窗口从任务栏恢复并显示
@@ -1202,8 +1207,9 @@ namespace common
                     private_my_function.SetForegroundWindow(_target_Hwnd);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
     }

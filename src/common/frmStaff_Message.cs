@@ -76,7 +76,9 @@ namespace common
             open_file_dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             if (open_file_dialog.ShowDialog() == DialogResult.OK)
             {
-                this.pictureBox_main.BackgroundImage = Image.FromFile(open_file_dialog.FileName);
+                Image old_image = this.pictureBox_main.BackgroundImage;
+                this.pictureBox_main.BackgroundImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(open_file_dialog.FileName)));
+                old_image?.Dispose();
             }
         }
 
@@ -102,8 +104,9 @@ namespace common
                 standard_data.operator_theme_ID = comboBox_ePT_skinTheme.SelectedValue?.ToString();
                 this.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

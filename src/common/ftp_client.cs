@@ -33,7 +33,7 @@ namespace common
                     request.Credentials = new NetworkCredential(username, password);
                 }
 
-                long fileSize = Get_FileSize(remoteFilePath);
+                long fileSize = Get_FileSize(ftpServerUrl + "/" + remoteFilePath);
 
                 if (fileSize == -1)
                 {
@@ -60,10 +60,12 @@ namespace common
                     if (totalBytesRead % (1024 * 100) == 0)
                     {
                         DisplayProgress(totalBytesRead, fileSize, startTime);
+                        progressCallback?.Invoke(totalBytesRead, fileSize, fileSize > 0 ? totalBytesRead * 100.0d / fileSize : 0);
                     }
                 }
 
                 DisplayProgress(totalBytesRead, fileSize, startTime);
+                progressCallback?.Invoke(totalBytesRead, fileSize, fileSize > 0 ? totalBytesRead * 100.0d / fileSize : 0);
 
                 Console.WriteLine($"\n下载完成: {remoteFilePath} -> {localFilePath}");
                 Console.WriteLine($"状态: {response.StatusDescription}");

@@ -18,13 +18,14 @@ namespace common
             {
                 if (strCom == "") return;
 
-                SqlConnection sqlcon = new SqlConnection(SqlString_entry);
-
-                sqlcon.Open();
-                SqlCommand sqlcom = new SqlCommand(strCom, sqlcon);
-                sqlcom.ExecuteNonQuery();
-                sqlcon.Close();
-                sqlcon.Dispose();
+                using (SqlConnection sqlcon = new SqlConnection(SqlString_entry))
+                {
+                    sqlcon.Open();
+                    SqlCommand sqlcom = new SqlCommand(strCom, sqlcon);
+                    sqlcom.ExecuteNonQuery();
+                    sqlcon.Close();
+                    sqlcon.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -38,14 +39,15 @@ namespace common
             {
                 if (strCom == "") return;
 
-                SqlConnection sqlcon = new SqlConnection(SqlString_entry);
-                sqlcon.Open();
-                SqlDataAdapter sqlda = new SqlDataAdapter(strCom, sqlcon);
-
-                sqlda.Fill(dt);
-                sqlcon.Close();
-                sqlcon.Dispose();
-                sqlda.Dispose();
+                using (SqlConnection sqlcon = new SqlConnection(SqlString_entry))
+                using (SqlDataAdapter sqlda = new SqlDataAdapter(strCom, sqlcon))
+                {
+                    sqlcon.Open();
+                    sqlda.Fill(dt);
+                    sqlcon.Close();
+                    sqlcon.Dispose();
+                    sqlda.Dispose();
+                }
             }
             catch (Exception ex)
             {

@@ -218,17 +218,17 @@ namespace common
                             _data = _data.Substring(_data.IndexOf(':') + 2, _data.Length - _data.IndexOf(':') - 2);
                             private_common.Computer_Mac = _data; //mac不为空，则为本机主IP
                         }
-                        else if ((_data.StartsWith("ip Address") || _data.StartsWith("IPv4 地址")) && standard_data.Computer_IP == null)
+                        else if ((_data.StartsWith("IPv4 Address") || _data.StartsWith("IPv4 地址")) && standard_data.Computer_IP == null)
                         {
-                            //找到"ip Address"之后，而且IP变量为空
+                            //找到"IPv4 Address"之后，而且IP变量为空
                             _data = _data.Substring(_data.IndexOf(':') + 2, _data.Length - _data.IndexOf(':') - 2);
-                            // The (首选) tag that follows the address is removed, so only the
-                            // address is stored.
-                            if (_data.Contains("(首选)"))
-                                _data = _data.Replace("(首选)", "");
+                            // The (首选) or (Preferred) tag that follows the address is removed, so
+                            // only the address is stored.
+                            if (_data.Contains("(首选)") || _data.Contains("(Preferred)"))
+                                _data = _data.Replace("(首选)", "").Replace("(Preferred)", "");
                             standard_data.Computer_IP = _data;
                         }
-                        else if (_data.StartsWith("主机名"))
+                        else if (_data.StartsWith("Host Name") || _data.StartsWith("主机名"))
                         {
                             // Unlike the MAC and IP, the host name has no null check, so any later
                             // matching line overwrites it.
@@ -457,7 +457,7 @@ namespace common
 
                     //建立记录
                     mySql = "insert into CDS_company_Client(company_ID,name,mac,ipconfig,login_Ver,DT_use,Guid) \r\n" +
-                        "                                             values ('" + Sql_Text(standard_data.company_ID) + "','" + Sql_Text(standard_data.Computer_Name) + "','" + Sql_Text(private_common.Computer_Mac) + "','" 
+                        "                                             values ('" + Sql_Text(standard_data.company_ID) + "','" + Sql_Text(loc_name) + "','" + Sql_Text(private_common.Computer_Mac) + "','" 
                         + Sql_Text(standard_function.Encrypt(loc_info, "ENCRYPTION_KEY_PLACEHOLDER")) + "','" + Sql_Text(private_common.ver_Client) + "',getDate(),'" + mw_guid + "')";
                     // The row stores the company, name and MAC, the ipconfig text after
                     // standard_function.Encrypt, the client version, the server's current time and

@@ -152,7 +152,7 @@ namespace common
             catch (Exception ex)
             {
                 // 记录异常信息
-                string msg = ex.Message;
+                log_Class.save_Error("【install_service】" + ex.Message);
                 return false;
             }
         }
@@ -160,8 +160,8 @@ namespace common
         {
             try
             {
-                string installUtilPath = Path.Combine(Application.StartupPath, "bin", "InstallUtil.exe");
-                string servicePath = Path.Combine(Application.StartupPath, "bin", "eService.exe");
+                string installUtilPath = Path.Combine(Application.StartupPath, "service", "InstallUtil.exe");
+                string servicePath = Path.Combine(Application.StartupPath, "service", "eService.exe");
 
                 ProcessStartInfo startInfo = new ProcessStartInfo
                 {
@@ -184,7 +184,7 @@ namespace common
             catch (Exception ex)
             {
                 // 记录异常信息
-                string msg = ex.Message;
+                log_Class.save_Error("【uninstall_service】" + ex.Message);
                 return false;
             }
         }

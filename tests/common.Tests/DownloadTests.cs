@@ -109,6 +109,32 @@ public class DownloadTests
     }
 
     [Fact]
+    public void Failed_download_is_reported_and_the_others_still_arrive()
+    {
+        login("2");
+        clear(dir + "remote");
+        Directory.CreateDirectory(dir + "remote/eRemote_Server.exe"); // a folder where the file goes: it cannot be written
+        using (Boxes boxes = new Boxes())
+        {
+            using (frmLocal_mobule desk = new frmLocal_mobule())
+                click(desk, "toolStripMenuItem_update_File_remote");
+            Assert.Equal(3, boxes.count); // question, 下载错误, 完成
+        }
+        Assert.True(File.Exists(dir + "remote/Newtonsoft.Json.dll"));
+        clear(dir + "remote");
+    }
+
+    [Fact]
+    public void Ftp_download_reports_its_progress()
+    {
+        long done = 0;
+        Assert.True(ftp_client.DownloadFileWithProgress(ftp_client.ftp_url.TrimEnd('/'), ftp_client.ftp_userName, ftp_client.ftp_password,
+            "tool/XS_XSKPZD.Dll", dir + "progress.Dll", (read, size, percent) => done = read));
+        Assert.Equal(new FileInfo(dir + "progress.Dll").Length, done);
+        File.Delete(dir + "progress.Dll");
+    }
+
+    [Fact]
     public void Tile_upgrade_refuses_while_the_module_is_open_else_fetches_it()
     {
         login("2");

@@ -182,9 +182,9 @@ public class MainWindowTests
             {
                 ToolStripSplitButton button = m.get<ToolStripSplitButton>("toolStripSplitButton_goods_CX");
                 Assert.Equal("查询方式：拼音+五笔", button.Text);
-                Assert.Equal(5, common_query.goods_dm_count); // 拼音+五笔 is not counted
+                Assert.Equal(6, common_query.goods_dm_count);
                 m.form.set_State(); // a second load counts anew
-                Assert.Equal(5, common_query.goods_dm_count);
+                Assert.Equal(6, common_query.goods_dm_count);
 
                 button.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "条形码+自编码").PerformClick();
                 Assert.Equal("条形码+自编码", common_query.goods_DM);

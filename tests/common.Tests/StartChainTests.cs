@@ -137,6 +137,17 @@ public class StartChainTests
 
         Assert.Equal(mac, private_common.Computer_Mac);
         Assert.Equal(Environment.MachineName, standard_data.Computer_Name);
+
+        // an English Windows prints the address as IPv4 Address ... (Preferred)
+        string dir = Path.Combine(Path.GetTempPath(), "ipconfig-en"), path = Environment.GetEnvironmentVariable("PATH");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "ipconfig"), "#!/bin/sh\necho '   IPv4 Address. . . . . . . . . . . : 10.1.2.3(Preferred)'\necho\n");
+        System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "ipconfig")).WaitForExit();
+        Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+        standard_data.Computer_IP = null;
+        try { private_use_function.Get_Local_main_mac_IP(); }
+        finally { Environment.SetEnvironmentVariable("PATH", path); }
+        Assert.Equal("10.1.2.3", standard_data.Computer_IP);
     }
 
     [Fact]
@@ -174,16 +185,17 @@ public class StartChainTests
         {
             Assert.True(Program.set_company("20240001"));
             int chosen = 0;
-            using (new Dialogs(f => { if (f is frmLogin_company_Select)
+            using (Dialogs d = new Dialogs(f => { if (f is frmLogin_company_Select)
             {
-                chosen++;
-                find<ComboBox>(f, "comboBox_company").SelectedIndex = 0;
+                // first confirmed with no company chosen: refused with a message
+                find<ComboBox>(f, "comboBox_company").SelectedIndex = chosen++ - 1;
                 find<Button>(f, "button_select").PerformClick();
             } }))
             {
                 Assert.True(Program.start_client());
+                Assert.Equal(1, d.message_boxes);
             }
-            Assert.Equal(1, chosen);
+            Assert.Equal(2, chosen);
             Assert.Equal("1", standard_data.company_ID);
         }
         finally
