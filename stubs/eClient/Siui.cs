@@ -386,7 +386,7 @@ public static class Siui
         try { zip = new ZipArchive(new MemoryStream(FromBase64(base64, "The invoice package"))); }
         catch (InvalidDataException ex) { throw new SoapFault($"The invoice package is not a zip archive: {ex.Message}"); }
         var entry = zip.Entries.FirstOrDefault() ?? throw new SoapFault("The invoice package is empty");
-        if (!Regex.IsMatch(entry.Name, @"^FE_[^_]*_\d{8}_\d{4}\.xml$")) throw new SoapFault($"Invoice file name {entry.Name} is not FE_<provider>_<yyyyMMdd>_<hhmm>.xml");
+        if (!Regex.IsMatch(entry.Name, @"^FE_[^_]*_\d{8}_\d{4}\.xml$")) throw new SoapFault($"Invoice file name {entry.Name} is not FE_<provider>_<yyyyMMdd>_<HHmm>.xml");
         using var ms = new MemoryStream();
         using (var s = entry.Open()) s.CopyTo(ms);
         var (doc, xml, signer) = Verify(ms.ToArray(), "The invoice");

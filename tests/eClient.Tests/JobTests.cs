@@ -3,6 +3,8 @@ using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using eClient.Infrastructure;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 using Xunit;
 
 namespace eClient.Tests
@@ -163,10 +165,19 @@ namespace eClient.Tests
             var done = await Stubs.Run(new { RequestType = "DES_PRESC", RequestText = "<prescriptie serie=\"AB\"><medicament/></prescriptie>" });
             var failed = await Assert.ThrowsAsync<Client.DesException>(() =>
                 _host.Client.DoWork(new ClientJob { RequestType = "DES_PRESC", RequestText = "<prescriptie>" }, "medic1", "parola1"));
+            var pushed = await Stubs.Run(new { RequestType = "DES_PRESC", RequestText = "<prescriptie>" });
 
             // The job's answer is an empty JobResponse once the document is made.
             Assert.Equal(new Result(false, null, null, null), done);
             Assert.Contains("prescriptie", failed.Message);
+            // The pushed job that fails is answered with the exception's message.
+            Assert.Equal(new Result(false, failed.Message, null, null), pushed);
+        }
+
+        [Fact]
+        public async Task A_job_of_an_unknown_request_type_is_answered_empty()
+        {
+            Assert.Equal(new Result(false, null, null, null), await Stubs.Run(new { RequestType = "GET_DRUGS", RequestText = "x" }));
         }
 
         [Fact]
@@ -174,13 +185,17 @@ namespace eClient.Tests
         {
             var unauthorized = await Stubs.SiuiCounter("unauthorized");
             var tokens = await Stubs.SiuiCounter("tokensIssued");
-            await Stubs.Post("/siui/expire-tokens");
+            // One renewal more than the attempt limit: each renewal starts a new count.
+            var renewals = _host.Factory.Services.GetRequiredService<IOptions<AppConfig>>().Value.AttempsNumber + 1;
 
-            var renewed = await Stubs.Run(new { RequestType = "CNP", RequestText = "5010203400124" });
-
-            Assert.True(renewed.Success, renewed.Error);
+            for (var i = 0; i < renewals; i++)
+            {
+                await Stubs.Post("/siui/expire-tokens");
+                var renewed = await Stubs.Run(new { RequestType = "CNP", RequestText = "5010203400124" });
+                Assert.True(renewed.Success, renewed.Error);
+            }
             Assert.True(await Stubs.SiuiCounter("unauthorized") > unauthorized);
-            Assert.Equal(tokens + 1, await Stubs.SiuiCounter("tokensIssued"));
+            Assert.Equal(tokens + renewals, await Stubs.SiuiCounter("tokensIssued"));
 
             var buttonShown = false;
             Action show = () => buttonShown = true;
@@ -203,6 +218,32 @@ namespace eClient.Tests
                 _host.Notification.OnShowButtonSiui -= show;
                 await Stubs.Post("/siui/ocsp?refuse=false");
             }
+        }
+
+        [Fact]
+        public async Task The_processing_service_client_asks_a_token_again_after_a_failed_round_and_at_the_SIUI_button()
+        {
+            // A contract without a user name: the processing service gives no token.
+            await Stubs.Post("/contracts", new { appGuid = _host.AppGuid, username = "", password = "parola1" });
+            // The working directory is src/eClient now: the second host's content root is given.
+            Environment.SetEnvironmentVariable("ASPNETCORE_TEST_CONTENTROOT_ECLIENT", Path.Combine(Stubs.Root, "src", "eClient"));
+            // A second host, on the processing service, with one attempt per token round.
+            using (var factory = _host.Factory.WithWebHostBuilder(builder =>
+            {
+                builder.UseSetting("AppConfig:EasyProcessSiuiEndPoint", $"http://127.0.0.1:{Stubs.ProcessPort}/ProcessSiui");
+                builder.UseSetting("AppConfig:AttempsNumber", "1");
+            }))
+            {
+                var notification = factory.Services.GetRequiredService<Notification>();
+                await Stubs.Eventually(() => Task.FromResult(notification.Messages.Any(m => m.EndsWith("Nu s-a selectat nici un certificat!"))), 10, "a round without a token");
+                await Stubs.Post("/contracts", new { appGuid = _host.AppGuid, username = "medic1", password = "parola1" });
+                await Stubs.Post("/disconnect");
+                await Stubs.Eventually(async () => (await Stubs.Get("/clients")).EnumerateArray().Count(c => c.GetProperty("canWorkCall").GetString() == "CanWorkFull") == 2, 10, "both hosts ready");
+                var canWork = await Stubs.Count("/events", "CanWorkFull");
+                notification.SendGuid();
+                await Stubs.Eventually(async () => await Stubs.Count("/events", "CanWorkFull") > canWork, 10, "CanWorkFull after the button");
+            }
+            await Stubs.Eventually(async () => (await Stubs.Get("/clients")).GetArrayLength() == 1, 10, "the second host gone");
         }
 
         [Fact]

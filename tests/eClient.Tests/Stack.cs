@@ -185,8 +185,6 @@ namespace eClient.Tests
             {
                 foreach (var (key, value) in Stubs.Settings())
                     builder.UseSetting(key, value);
-                // Room for the renewals the tests make before the attempt-limit test runs.
-                builder.UseSetting("AppConfig:AttempsNumber", "10");
             });
             _ = Factory.Server;
             // The host runs from src/eClient as start-eClient.sh runs it: ./jalvonia.ico and

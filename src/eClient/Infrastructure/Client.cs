@@ -41,8 +41,8 @@ namespace eClient.Infrastructure
         private AppConfig _appConfig;
         private readonly Notification _notification;
         /// <summary>
-        /// Number of token attempts counted by GetToken. It is public and is reset only when the
-        /// limit is reached.
+        /// Number of token attempts counted by GetToken. It is public and is reset when a token
+        /// arrives or the limit is reached.
         /// </summary>
         public int count = 0;
         private readonly ILogger<WorkerHostedService> _log;
@@ -69,21 +69,20 @@ namespace eClient.Infrastructure
         /// HasCredentials false it returns false and changes nothing. Each attempt adds one to
         /// count. A null token or any exception makes it call itself with reconnect set to true.
         /// The calls stop only when count equals AttempsNumber exactly, or when an attempt
-        /// succeeds. A successful attempt does not reset count.
+        /// succeeds. A successful attempt resets count to 0.
         /// </summary>
         public bool GetToken(string userName, string password, bool reconnect = false)
         {
             if (this.HasCredentials)
             {
                 // Worked number: with AttempsNumber 3 and count 0, attempts run at count 1, 2 and
-                // 3. The next entry sees 3 and stops. Count is then set to 1, so the following
-                // sequence gets two attempts (count 2 and 3) before it stops again.
+                // 3. The next entry sees 3 and stops. Count is then set to 0, so the following
+                // sequence gets three attempts again.
                 if (count == _appConfig.AttempsNumber)
                 {
-                    // Resets to 1, not 0, which gives one fewer attempt on the next run.
                     // SiuiConnected is cleared and the UI is switched to show the reconnect
                     // button.
-                    count = 1;
+                    count = 0;
                     SiuiConnected = false;
                     _notification.ShowButtonSiui();
                     _notification.VisibleSiuiInfo(true);
@@ -107,6 +106,7 @@ namespace eClient.Infrastructure
                     }
 
                     SiuiConnected = true;
+                    count = 0;
                     // The certificate the token was issued for is what CanWorkFull and the page report.
                     var certificate = Utils.GetUserCertificate(false);
                     SerialNumber = certificate.SerialNumber;
@@ -715,7 +715,7 @@ namespace eClient.Infrastructure
                     // MessageSecurityException.
                     try
                     {
-                        HttpClient _httpClient = new HttpClient();
+                        using HttpClient _httpClient = new HttpClient();
                         string credentials = Convert.ToBase64String(Encoding.ASCII.GetBytes($"{userName}:{password}"));
                         _httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", credentials);
                         _httpClient.DefaultRequestHeaders.Add("OSCP_RESPONSE", _token);
@@ -1198,9 +1198,9 @@ namespace eClient.Infrastructure
                     // If the root has no providerCode attribute, this is null. The file name then
                     // gets an empty segment, as in FE__.
                     string? providerCode = xDoc?.DocumentElement?.Attributes["providerCode"]?.Value;
-                    // Worked example: providerCode P1 at 14:05 gives FE_P1_<yyyyMMdd>_0205.xml.
-                    // "hh" is the 12-hour hour, so 14:05 and 02:05 give the same suffix.
-                    string fileName = $"FE_{providerCode}_{DateTime.Now.ToString("yyyyMMdd")}_{DateTime.Now.ToString("hh")}{DateTime.Now.ToString("mm")}.xml";
+                    // Worked example: providerCode P1 at 14:05 gives FE_P1_<yyyyMMdd>_1405.xml.
+                    // "HH" is the 24-hour hour, so 14:05 and 02:05 give different suffixes.
+                    string fileName = $"FE_{providerCode}_{DateTime.Now.ToString("yyyyMMdd")}_{DateTime.Now.ToString("HH")}{DateTime.Now.ToString("mm")}.xml";
 
                     _log.LogInformation($"SiuiEInvoice_SendEInvoice - fileName - {fileName}");
 
@@ -1302,6 +1302,9 @@ namespace eClient.Infrastructure
                 process.StartInfo.RedirectStandardOutput = true;
                 process.StartInfo.RedirectStandardError = true;
                 process.Start();
+                // Standard error is drained in the background, so a child that fills its pipe
+                // does not block while standard output is read.
+                process.BeginErrorReadLine();
 
                 // Standard output is read to the end before WaitForExit. Waiting first could block
                 // if the child fills the output pipe.

@@ -58,9 +58,10 @@ namespace eClient.Infrastructure
         public async Task<JobResponse?> DoWork(ClientJob job, string userName, string password)
         {
             JobResponse jobResponse = new JobResponse();
+            ProcessSiuiInterfaceClient? client = null;
             try
             {
-                ProcessSiuiInterfaceClient client = new ProcessSiuiInterfaceClient(ProcessSiuiInterfaceClient.EndpointConfiguration.BasicHttpBinding_IProcessSiuiInterface, _appConfig.EasyProcessSiuiEndPoint);
+                client = new ProcessSiuiInterfaceClient(ProcessSiuiInterfaceClient.EndpointConfiguration.BasicHttpBinding_IProcessSiuiInterface, _appConfig.EasyProcessSiuiEndPoint);
                 var endPoint = (BasicHttpBinding)client.Endpoint.Binding;
                 // BasicHttpBinding's default send timeout is one minute. Jobs get five because
                 // each call waits for the whole request to be processed.
@@ -107,6 +108,7 @@ namespace eClient.Infrastructure
             }
             catch (Exception ex)
             {
+                client?.Abort();
                 _log.LogInformation($"DoWork - JobResponse - Success = false - Error - {ex.Message}");
                 jobResponse.Success = false;
                 jobResponse.Error = ex.Message;
@@ -118,8 +120,8 @@ namespace eClient.Infrastructure
         /// Retries by recursion until a token arrives or count reaches AttempsNumber. Both a null
         /// token and an exception count as failed attempts, and retries always pass reconnect =
         /// true. Example with AttempsNumber 3 and count starting at 0: attempts run at count 1, 2
-        /// and 3, and the fourth call stops. Because stopping resets count to 1, the next round
-        /// gets only two attempts.
+        /// and 3, and the fourth call stops. Stopping and a token that arrives both reset count
+        /// to 0, so the next round gets three attempts again.
         /// </summary>
         public bool GetToken(string userName, string password, bool reconnect = false)
         {
@@ -131,7 +133,7 @@ namespace eClient.Infrastructure
                 // button is shown so the user can trigger another round.
                 if (count == _appConfig.AttempsNumber)
                 {
-                    count = 1;
+                    count = 0;
                     SiuiConnected = false;
                     _notification.ShowButtonSiui();
                     _notification.VisibleSiuiInfo(true);
@@ -150,6 +152,7 @@ namespace eClient.Infrastructure
                     else
                     {
                         SiuiConnected = true;
+                        count = 0;
                         _notification.AddMessage("SIUI - Conectare realizata");
                         ConsoleNotifyIcon.AddMessage("SIUI", "Conectare realizata");
                         _notification.VisibleSiuiInfo(true);

@@ -33,7 +33,8 @@ namespace eClient.Infrastructure
             _client = client;
             _log = log;
             // Raised by the manual SIUI button. It is an async void handler, so every exception is
-            // swallowed here. On success it reports the certificate with CanWorkFull.
+            // caught here and shown as a message. On success it reports the certificate with
+            // CanWorkFull.
             _notification.OnSendGuid += async () =>
             {
                 try
@@ -48,6 +49,7 @@ namespace eClient.Infrastructure
                 }
                 catch (Exception ex)
                 {
+                    _notification.AddMessage($"Distributer - " + ex.Message);
                 }
             };
         }
@@ -86,29 +88,42 @@ namespace eClient.Infrastructure
             _connection = new HubConnectionBuilder()
                 .WithUrl(_appConfig.DistributerUrl)
                 .Build();
+            // The connection is released when the host stops.
+            stoppingToken.Register(() => _connection.DisposeAsync());
 
             // Credentials are dropped, but SiuiConnected is kept. After reconnecting, SendGuid
-            // therefore reports the cached certificate without requesting a new token.
+            // therefore reports the cached certificate without requesting a new token. Once the
+            // host is stopping it does not reconnect.
             _connection.Closed += async (error) =>
             {
                 _notification.AddMessage("Distributer - Connection closed");
                 _client.HasCredentials = false;
                 _notification.VisibleSiuiInfo(false);
+                if (stoppingToken.IsCancellationRequested)
+                    return;
                 await _connection.StopAsync();
                 await ConnectToDistributer();
             };
 
             // The handler returns at once and the job runs on the thread pool. This keeps the hub
-            // callback free and lets several jobs run in parallel.
+            // callback free and lets several jobs run in parallel. A job that throws is answered
+            // with the exception's message, and an unknown RequestType with the empty response.
             _connection.On("DoWork", (ClientJob job) =>
             {
                 Task.Run(async () =>
                 {
                     _notification.AddMessage($"Start working JobID: {job.ID} ParentID: {job.ParentID}");
                     var response = new JobResponse();
-                    // Uses the credentials from the latest SendGuid. They are null if no
-                    // credentials have arrived yet.
-                    response = await _client.DoWork(job, _username, _password);
+                    try
+                    {
+                        // Uses the credentials from the latest SendGuid. They are null if no
+                        // credentials have arrived yet.
+                        response = await _client.DoWork(job, _username, _password) ?? response;
+                    }
+                    catch (Exception ex)
+                    {
+                        response.Error = ex.Message;
+                    }
                     if (!string.IsNullOrEmpty(response.Error))
                     {
                         _log.LogError($"DoWork - JobID: {job.ID} - {response.Error}");

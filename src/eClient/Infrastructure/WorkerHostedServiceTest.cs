@@ -30,7 +30,7 @@ namespace eClient.Infrastructure
             _appConfig = appConfig.Value;
             _client = client;
             // Same manual-button path as WorkerHostedService, but CanWork carries no certificate
-            // details, and exceptions are swallowed.
+            // details. Exceptions are shown as a message.
             _notification.OnSendGuid += async () =>
             {
                 try
@@ -44,6 +44,7 @@ namespace eClient.Infrastructure
                 }
                 catch (Exception ex)
                 {
+                    _notification.AddMessage($"Distributer - " + ex.Message);
                 }
             };
         }
@@ -71,11 +72,16 @@ namespace eClient.Infrastructure
             _connection = new HubConnectionBuilder()
                 .WithUrl(_appConfig.DistributerUrl)
                 .Build();
+            // The connection is released when the host stops.
+            stoppingToken.Register(() => _connection.DisposeAsync());
 
             // Unlike WorkerHostedService, this leaves HasCredentials and the SIUI info untouched.
+            // Once the host is stopping it does not reconnect.
             _connection.Closed += async (error) =>
             {
                 _notification.AddMessage("Distributer - Connection closed");
+                if (stoppingToken.IsCancellationRequested)
+                    return;
                 await _connection.StopAsync();
                 await ConnectToDistributer();
             };
