@@ -23,8 +23,6 @@ namespace common
                     sqlcon.Open();
                     SqlCommand sqlcom = new SqlCommand(strCom, sqlcon);
                     sqlcom.ExecuteNonQuery();
-                    sqlcon.Close();
-                    sqlcon.Dispose();
                 }
             }
             catch (Exception ex)
@@ -44,9 +42,6 @@ namespace common
                 {
                     sqlcon.Open();
                     sqlda.Fill(dt);
-                    sqlcon.Close();
-                    sqlcon.Dispose();
-                    sqlda.Dispose();
                 }
             }
             catch (Exception ex)
