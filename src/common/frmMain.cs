@@ -1201,9 +1201,9 @@ namespace common
                 if (_target_Hwnd != IntPtr.Zero)
                 {
                     // 将窗口从任务栏恢复并显示
-                    private_my_function.ShowWindow(_target_Hwnd, 9); // SW_RESTORE = 9
+                    private_my_function.ShowWindow(_target_Hwnd, private_my_function.SW_RESTORE);
                     // 强制窗口置于最前
-                    private_my_function.ShowWindow(_target_Hwnd, 5); // SW_SHOW = 5
+                    private_my_function.ShowWindow(_target_Hwnd, private_my_function.SW_SHOW);
                     private_my_function.SetForegroundWindow(_target_Hwnd);
                 }
             }
