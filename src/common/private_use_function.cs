@@ -38,7 +38,6 @@ namespace common
         /// </summary>
         public static void Process_kill(String processName)
         {
-            System.Diagnostics.Process p = new System.Diagnostics.Process();
             try
             {
                 // GetProcessesByName matches the process name without the .exe extension, so
@@ -75,7 +74,6 @@ namespace common
 
             try
             {
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
                 // True when at least one process with this name exists; on error the message is
                 // shown and false is returned.
                 if (System.Diagnostics.Process.GetProcessesByName(processName).Count() > 0)
@@ -100,7 +98,6 @@ namespace common
 
             try
             {
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
                 // The count equals the length of the returned array, and it stays 0 if the lookup
                 // throws.
                 foreach (System.Diagnostics.Process cp in System.Diagnostics.Process.GetProcessesByName(processName))
@@ -125,7 +122,6 @@ namespace common
 
             try
             {
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
                 System.Diagnostics.Process[] ProList = System.Diagnostics.Process.GetProcessesByName(processName);
 
                 // Takes the first process returned and stops, so the result is null when none
@@ -762,7 +758,7 @@ namespace common
                     {
                         System.Diagnostics.Process cp = new System.Diagnostics.Process();
                         cp.StartInfo.UseShellExecute = true;
-                        cp.StartInfo.FileName = Path.Combine(new String[] { remoteServerPath });
+                        cp.StartInfo.FileName = remoteServerPath;
                         // The bool is formatted as True or False, so the arguments read like True
                         // R. Any start error is swallowed.
                         cp.StartInfo.Arguments = string.Format("{0} R", show_form);
