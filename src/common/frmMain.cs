@@ -512,8 +512,7 @@ namespace common
         {
             try
             {
-                Int32 time = 6000;
-                System.Timers.Timer aTimer = new System.Timers.Timer(time);
+                System.Timers.Timer aTimer = new System.Timers.Timer(6000);
                 aTimer.AutoReset = true;
                 aTimer.Enabled = true;
                 aTimer.Elapsed += new ElapsedEventHandler(timer_clear_Tick);
@@ -1160,7 +1159,7 @@ namespace common
                     if (File.Exists(program_Path))
                     {
                         Process process = new Process();
-                        process.StartInfo.FileName = System.IO.Path.Combine(new string[] { program_Path });
+                        process.StartInfo.FileName = program_Path;
                         // Formatting true gives the argument string "True R".
                         process.StartInfo.Arguments = string.Format("{0} R", true);
                         process.Start();
