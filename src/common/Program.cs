@@ -116,7 +116,7 @@ namespace common
         {
             DataTable dt = new DataTable();
             standard_sql.exeSqlCommon_Base("select main_func_backColor from sys_theme where ID=@theme_id", ref dt,
-                new SqlParameter[] { new SqlParameter("@theme_id", (object)standard_data.operator_theme_ID ?? string.Empty) });
+                new SqlParameter[] { new SqlParameter("@theme_id", standard_data.operator_theme_ID ?? string.Empty) });
             if (dt.Rows.Count > 0)
                 private_common.main_func_backColor = Color.FromArgb(Convert.ToInt32(dt.Rows[0][0]));
         }

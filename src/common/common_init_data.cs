@@ -38,7 +38,7 @@ namespace common
         {
             DataTable dt = new DataTable();
             standard_sql.exeSqlCommon_Base("select module_ID,image_file_name from sys_theme_module where theme_ID=@theme_id", ref dt,
-                new SqlParameter[] { new SqlParameter("@theme_id", (object)standard_data.theme_ID ?? string.Empty) });
+                new SqlParameter[] { new SqlParameter("@theme_id", standard_data.theme_ID ?? string.Empty) });
             dt_theme_module = dt;
         }
 

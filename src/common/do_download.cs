@@ -69,7 +69,7 @@ namespace common
             {
                 //得到服务器程序的版本
                 string sql = "select soft_ver from database_server where code=@server_Code";
-                SqlParameter[] sqlParameters = new SqlParameter[] { new SqlParameter("@server_Code", (object)private_common.server_Code ?? string.Empty) };
+                SqlParameter[] sqlParameters = new SqlParameter[] { new SqlParameter("@server_Code", private_common.server_Code ?? string.Empty) };
                 System.Data.DataTable DT = new System.Data.DataTable();
                 standard_sql.exeSqlCommon_Base(sql, ref DT, sqlParameters);
 

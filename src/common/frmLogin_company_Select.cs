@@ -40,7 +40,7 @@ namespace common
                              from CDS_company 
                             where group_Flag=1 and group_Guid=@group_Guid 
                          order by bh";
-                SqlParameter[] sqlParameters = new SqlParameter[] { new SqlParameter("@group_Guid", (object)standard_data.company_Group_Guid ?? string.Empty) };
+                SqlParameter[] sqlParameters = new SqlParameter[] { new SqlParameter("@group_Guid", standard_data.company_Group_Guid ?? string.Empty) };
 
                 this.DT_company_group = new DataTable();
                 standard_sql.exeSqlCommon_Base(sql, ref this.DT_company_group, sqlParameters);

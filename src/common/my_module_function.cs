@@ -35,7 +35,7 @@ namespace common
             SqlParameter[] ps = new SqlParameter[] {
                 new SqlParameter("@company_id", standard_data.company_ID),
                 new SqlParameter("@staff_id", standard_data.operator_ID),
-                new SqlParameter("@theme_id", (object)standard_data.theme_ID ?? string.Empty) };
+                new SqlParameter("@theme_id", standard_data.theme_ID ?? string.Empty) };
             DataTable dt = new DataTable();
             standard_sql.exeSqlCommon_Base(sql, ref dt, ps);
             if (standard_data.supper_Flag) return dt;
