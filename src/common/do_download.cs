@@ -97,12 +97,12 @@ namespace common
             return result;
         }
 
-        public static void DownLoad_background_image(object obj)
+        public static void DownLoad_background_image(object image_list)
         {
             try
             {
                 // 获取传入的参数
-                ArrayList moduleIDs = (ArrayList)obj;
+                ArrayList moduleIDs = (ArrayList)image_list;
 
                 string[] paramNames = new string[moduleIDs.Count];
                 SqlParameter[] sqlParameters = new SqlParameter[moduleIDs.Count];
@@ -112,10 +112,10 @@ namespace common
                     sqlParameters[i] = new SqlParameter(paramNames[i], moduleIDs[i] ?? DBNull.Value);
                 }
 
-                string encodedModuleIDs = $"select image_file_name,image_GN_big from sys_theme_module where id in ({string.Join(",", paramNames)})";
+                string sql = $"select image_file_name,image_GN_big from sys_theme_module where id in ({string.Join(",", paramNames)})";
  
                 DataTable DT = new DataTable();
-                standard_sql.exeSqlCommon_Base(encodedModuleIDs, ref DT, sqlParameters);
+                standard_sql.exeSqlCommon_Base(sql, ref DT, sqlParameters);
 
                 for (int n = 0; n < DT.Rows.Count; n++)
                 {
