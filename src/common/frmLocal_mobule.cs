@@ -196,9 +196,9 @@ namespace common
                     }
 
                     // 检查模块文件是否需要更新
-                    string icon_name = private_common.path_tool + mobel.frm_Name + ".Dll";
-                    if (!((File.Exists(icon_name))
-                        && mobel.label_ver.Text == FileVersionInfo.GetVersionInfo(icon_name).ProductVersion))
+                    string module_file = private_common.path_tool + mobel.frm_Name + ".Dll";
+                    if (!((File.Exists(module_file))
+                        && mobel.label_ver.Text == FileVersionInfo.GetVersionInfo(module_file).ProductVersion))
                     {
                         filelist.Add(mobel.frm_Name + ".Dll");
                     }
