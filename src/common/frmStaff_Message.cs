@@ -93,11 +93,11 @@ namespace common
                 // 保存图像
                 MemoryStream stream = new MemoryStream();
                 pictureBox_main.BackgroundImage.Save(stream, ImageFormat.Png);
-                byte[] bt1 = stream.ToArray();
+                byte[] photo_bytes = stream.ToArray();
 
                 string sql = @"update CDS_staff set photoImage=@picture,ePT_theme_ID='" + comboBox_ePT_skinTheme.SelectedValue?.ToString() + @"',bz='" + textBox_bz.Text.Replace("'", "''") + @"' 
                            where id='" + standard_data.operator_ID + "'";
-                standard_sql.exeSqlCommon_BaseImage(sql, bt1);
+                standard_sql.exeSqlCommon_BaseImage(sql, photo_bytes);
 
                 // 赋值
                 standard_data.operator_photo = pictureBox_main.BackgroundImage;
