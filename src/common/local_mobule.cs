@@ -83,14 +83,14 @@ namespace common
         //判断当前窗体是否已经打开
         private bool isOpened(string childrenFormName)
         {
-            bool flag = false;
+            bool opened = false;
 
             for (int i = 0; i < Program.frm_main.MdiChildren.Length; i++)
             {
                 if (Program.frm_main.MdiChildren[i].Name == childrenFormName)
                 {
                     Program.frm_main.MdiChildren[i].BringToFront();
-                    flag = true;
+                    opened = true;
                     break;
                 }
             }
@@ -100,12 +100,12 @@ namespace common
                 if (frm.Name == childrenFormName)
                 {
                     frm.Activate();
-                    flag = true;
+                    opened = true;
                     break;
                 }
             }
 
-            return flag;
+            return opened;
         }
 
         private void pictureBox_cmd_MouseEnter(object sender, EventArgs e)
