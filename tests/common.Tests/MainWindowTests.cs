@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using common;
 using Xunit;
 
-// One test per job of the main window (issue 6), through frmMain as Program starts it, on the
+// One test per job of the main window, through frmMain as Program starts it, on the
 // seeded database: 管理员 (ID 1, super user, photo) and 张三 (ID 2, no photo, 销售开票/库存明细).
 public class MainWindowTests
 {
