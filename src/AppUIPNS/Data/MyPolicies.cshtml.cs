@@ -9,7 +9,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Primitives;
 using System.Globalization;
-using System.Runtime.InteropServices.JavaScript;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -59,7 +58,7 @@ namespace AppUIPNS.Data
 
                 if (string.IsNullOrEmpty(CnpForPNS) == true)
                 {
-                    Response.Redirect((HttpContext.Session.GetString("PreviousPageURL"))); return;
+                    Response.Redirect(HttpContext.Session.GetString("PreviousPageURL")); return;
                 }
 
                 //Call the new WEB method GetInsurancePolicyDetails  
@@ -71,13 +70,13 @@ namespace AppUIPNS.Data
                 {
                     using var client = new HttpClient();
                     UriBuilder uriBuilder;
-                    HttpResponseMessage _httpResponse_;
+                    HttpResponseMessage _httpResponse;
                     /*Developer Comments: Authenticate the API request*/
                     string _Credentials = appSettingsModel.restUsername + ":" + appSettingsModel.restPassword;
                     byte[] plainTextBytes = System.Text.Encoding.UTF8.GetBytes(_Credentials);
-                    string _EncryptedCredentials = Convert.ToBase64String(plainTextBytes);
+                    string _EncodedCredentials = Convert.ToBase64String(plainTextBytes);
 
-                    client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", _EncryptedCredentials);
+                    client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", _EncodedCredentials);
 
                     /*Developer Comments: Get the UUID from the authenticated user's claims */
 
@@ -111,14 +110,14 @@ namespace AppUIPNS.Data
                     }
 
                     // Make the GET request asynchronously
-                    _httpResponse_ = await client.GetAsync(uriBuilder.ToString());
+                    _httpResponse = await client.GetAsync(uriBuilder.ToString());
 
 
                     // Check if the response was successful (status code 2xx)
-                    if (_httpResponse_.IsSuccessStatusCode)
+                    if (_httpResponse.IsSuccessStatusCode)
                     {
                         // Parse the response content
-                        string content = await _httpResponse_.Content.ReadAsStringAsync();
+                        string content = await _httpResponse.Content.ReadAsStringAsync();
                         _InsuranceDataResponse.GetInsurancePolicyDetailsReturn = content;
                     }
                     else
@@ -173,7 +172,7 @@ namespace AppUIPNS.Data
                 if (appSettingsModel.bEncryptionVariable == true)
                 {
                     /*Developer Comments : Decrypt the Web service output*/
-                    _InsuranceDataResponse.GetInsurancePolicyDetailsReturn = EncryptOrDecrypt(_InsuranceDataResponse.GetInsurancePolicyDetailsReturn, _env.ContentRootPath);
+                    _InsuranceDataResponse.GetInsurancePolicyDetailsReturn = Decrypt(_InsuranceDataResponse.GetInsurancePolicyDetailsReturn, _env.ContentRootPath);
 
                     /*Developer Comments : Create a Writer directory on the server*/
                     if (Directory.Exists(_env.ContentRootPath + "/Writer") == false)
@@ -211,14 +210,13 @@ namespace AppUIPNS.Data
                     var Policydata = " {  \"foreignid\" : \"" + item.POLICYID + "\",   \"foreignsys\" : \"OTS\" }";
 
                     System.Net.Http.StringContent httpContent1 = new System.Net.Http.StringContent(Policydata, System.Text.Encoding.UTF8, "application/json");
-                    HttpResponseMessage responsePolicyDetails = new HttpResponseMessage();
+                    HttpResponseMessage responsePolicyDetails;
 
                     using (var httpClient = new System.Net.Http.HttpClient())
                     {
                         // One request per policy, made in order, so page time grows with the
                         // policy count.
                         responsePolicyDetails = await httpClient.PostAsync(ConstantValues.RestAPIServerBaseURL + "/getHASpolicyIdsByForeignId", httpContent1);
-                        httpClient.Dispose();
                     }
 
                     string ApiResponsePolicyDetails = await responsePolicyDetails.Content.ReadAsStringAsync();
@@ -306,33 +304,33 @@ namespace AppUIPNS.Data
         }
 
         /// <summary>
-        /// Despite its name, this only decrypts, using AES-CBC with the key and IV read as base64
-        /// from EncryptKey.txt and EncryptIV.txt under SaveLocation. The key must decode to 16, 24
-        /// or 32 bytes and the IV to 16 bytes, otherwise assignment throws.
+        /// Decrypts with AES-CBC, using the key and IV read as base64 from EncryptKey.txt and
+        /// EncryptIV.txt under keyFolder. The key must decode to 16, 24 or 32 bytes and the IV to
+        /// 16 bytes, otherwise assignment throws.
         /// </summary>
-        static string EncryptOrDecrypt(string textWillEncryptOrDecrypt, string SaveLocation)
+        static string Decrypt(string encryptedText, string keyFolder)
         {
 
-            using (StreamReader reader_Key = new StreamReader(SaveLocation + "/EncryptKey.txt"),
-             reader_IV = new StreamReader(SaveLocation + "/EncryptIV.txt"))
+            using (StreamReader reader_Key = new StreamReader(keyFolder + "/EncryptKey.txt"),
+             reader_IV = new StreamReader(keyFolder + "/EncryptIV.txt"))
             {
-                string textEncrypt = reader_Key.ReadToEnd();
-                byte[] ByteEncrypt = Convert.FromBase64String(textEncrypt);
+                string textKey = reader_Key.ReadToEnd();
+                byte[] ByteKey = Convert.FromBase64String(textKey);
                 string textIV = reader_IV.ReadToEnd();
                 byte[] ByteIV = Convert.FromBase64String(textIV);
                 // The input's UTF-16 bytes are the ciphertext, and the result is decoded as UTF-16
                 // as well.
-                byte[] Buffer = Encoding.Unicode.GetBytes(textWillEncryptOrDecrypt);
+                byte[] Buffer = Encoding.Unicode.GetBytes(encryptedText);
 
-                using (Aes encryptor = Aes.Create())
+                using (Aes aes = Aes.Create())
                 {
 
-                    encryptor.Key = ByteEncrypt;
-                    encryptor.IV = ByteIV;
-                    encryptor.Mode = CipherMode.CBC;
+                    aes.Key = ByteKey;
+                    aes.IV = ByteIV;
+                    aes.Mode = CipherMode.CBC;
                     using (MemoryStream memoryStream = new MemoryStream())
                     {
-                        using (CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor.CreateDecryptor(), CryptoStreamMode.Write))
+                        using (CryptoStream cryptoStream = new CryptoStream(memoryStream, aes.CreateDecryptor(), CryptoStreamMode.Write))
                         {
                             cryptoStream.Write(Buffer, 0, Buffer.Length);
                             // Closing the stream flushes the final block and removes padding; the

@@ -27,15 +27,15 @@ namespace AppUIPNS.Middleware
             // Only exceptions raised while awaiting the next delegate are caught here.
             try
             {
-                logger.LogError($"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync  1");
+                logger.LogError("[GlobalExceptionHandlerMiddleware] : HandleGlobalExceptionsAsync  1");
                 // Call the next middleware delegate in the pipeline
                 await _next(context);
-                logger.LogError($"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync  2");
+                logger.LogError("[GlobalExceptionHandlerMiddleware] : HandleGlobalExceptionsAsync  2");
             }
             catch (Exception ex)
             {
-                logger.LogError($"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync  3");
-                await logger.LogErrorAsync($"{nameof(GlobalExceptionHandlerMiddleware)}", $"[{"GlobalExceptionHandlerMiddleware"}] : HandleGlobalExceptionsAsync {DateTime.Now.ToString(ConstantValues.ddmmyyyy_hhmmss__tt)} {ex}");
+                logger.LogError("[GlobalExceptionHandlerMiddleware] : HandleGlobalExceptionsAsync  3");
+                await logger.LogErrorAsync(nameof(GlobalExceptionHandlerMiddleware), $"[GlobalExceptionHandlerMiddleware] : HandleGlobalExceptionsAsync {DateTime.Now.ToString(ConstantValues.ddmmyyyy_hhmmss__tt)} {ex}");
                 // Handle the exception
                 await HandleExceptionAsync(context, ex);
             }
