@@ -276,7 +276,7 @@ namespace eClient.Infrastructure
                 // The scope makes OperationContext.Current point at this channel. The outgoing
                 // HTTP property set below therefore applies only to calls made inside this using
                 // block. The channel is opened first, and the scope is bound to its InnerChannel.
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     // The token travels as an HTTP header on each request, not inside the SOAP
@@ -351,7 +351,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -363,10 +363,10 @@ namespace eClient.Infrastructure
 
                     // RequestText is the lookup key. The reference date is the local current time
                     // at the moment of the call.
-                    var wsResult10 = await client.getInsuredAsync(job.RequestText, DateTime.Now);
+                    var wsResult = await client.getInsuredAsync(job.RequestText, DateTime.Now);
 
                     response.Success = true;
-                    response.Response = wsResult10;
+                    response.Response = wsResult;
                 }
             }
             catch (MessageSecurityException ex)
@@ -432,7 +432,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -523,7 +523,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -613,7 +613,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -692,7 +692,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -715,11 +715,11 @@ namespace eClient.Infrastructure
                     // MessageSecurityException.
                     try
                     {
-                        using HttpClient _httpClient = new HttpClient();
+                        using HttpClient httpClient = new HttpClient();
                         string credentials = Convert.ToBase64String(Encoding.ASCII.GetBytes($"{userName}:{password}"));
-                        _httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", credentials);
-                        _httpClient.DefaultRequestHeaders.Add("OSCP_RESPONSE", _token);
-                        _httpClient.BaseAddress = new Uri("https://www.siui.ro");
+                        httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", credentials);
+                        httpClient.DefaultRequestHeaders.Add("OSCP_RESPONSE", _token);
+                        httpClient.BaseAddress = new Uri("https://www.siui.ro");
 
                         // The buffer size affects only the chunk size of the copy loop, not the
                         // result.
@@ -729,7 +729,7 @@ namespace eClient.Infrastructure
                         // An empty return array throws IndexOutOfRangeException here, which the
                         // inner catch reports. A null first element becomes "", which requests the
                         // base address itself.
-                        using (Stream? stream = await _httpClient.GetStreamAsync(wsResponse.generatePrescriptionSeriesReturn[0] ?? ""))
+                        using (Stream? stream = await httpClient.GetStreamAsync(wsResponse.generatePrescriptionSeriesReturn[0] ?? ""))
                         {
                             if (stream != null)
                             {
@@ -813,7 +813,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -871,7 +871,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -933,7 +933,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -1015,7 +1015,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -1092,7 +1092,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -1179,7 +1179,7 @@ namespace eClient.Infrastructure
             {
                 await client.OpenAsync();
 
-                using (var scopedClientSiuiValidate = new OperationContextScope(client.InnerChannel))
+                using (var scope = new OperationContextScope(client.InnerChannel))
                 {
                     HttpRequestMessageProperty httpRequestMessage = new HttpRequestMessageProperty();
                     httpRequestMessage.Headers["OSCP_RESPONSE"] = _token;
@@ -1267,7 +1267,7 @@ namespace eClient.Infrastructure
         {
             await Task.CompletedTask;
 
-            string res = GetXmlCdaFormat(job.RequestText, CdaTypesEnum.DesPresc, userName, password);
+            GetXmlCdaFormat(job.RequestText, CdaTypesEnum.DesPresc, userName, password);
 
             return new JobResponse();
         }
