@@ -62,10 +62,10 @@ namespace eClient.Infrastructure
             try
             {
                 client = new ProcessSiuiInterfaceClient(ProcessSiuiInterfaceClient.EndpointConfiguration.BasicHttpBinding_IProcessSiuiInterface, _appConfig.EasyProcessSiuiEndPoint);
-                var endPoint = (BasicHttpBinding)client.Endpoint.Binding;
+                var binding = client.Endpoint.Binding;
                 // BasicHttpBinding's default send timeout is one minute. Jobs get five because
                 // each call waits for the whole request to be processed.
-                endPoint.SendTimeout = TimeSpan.FromMinutes(5);
+                binding.SendTimeout = TimeSpan.FromMinutes(5);
                 _log.LogInformation($"DoWork - Start Job: RequestID: {job.ID + " - RequestType: " + job.RequestType}");
                 var response = await client.ProcessAllRequestsAsync(new eProcessSiuiRequest()
                 {
@@ -178,14 +178,14 @@ namespace eClient.Infrastructure
         private string GetServerToken(string userName, string password, bool reconnect)
         {
             ProcessSiuiInterfaceClient client = new ProcessSiuiInterfaceClient(ProcessSiuiInterfaceClient.EndpointConfiguration.BasicHttpBinding_IProcessSiuiInterface, _appConfig.EasyProcessSiuiEndPoint);
-            var tokeResponse = client.GetTokenAsync(userName, password, reconnect).GetAwaiter().GetResult();
+            var tokenResponse = client.GetTokenAsync(userName, password, reconnect).GetAwaiter().GetResult();
             client.Close();
-            SerialNumber = tokeResponse.SerialNumber;
-            Issuer = tokeResponse.Issuer;
-            IssuerTo = tokeResponse.IssuerTo;
-            NotBefore = tokeResponse.NotBefore;
-            NotAfter = tokeResponse.NotAfter;
-            return tokeResponse.Token;
+            SerialNumber = tokenResponse.SerialNumber;
+            Issuer = tokenResponse.Issuer;
+            IssuerTo = tokenResponse.IssuerTo;
+            NotBefore = tokenResponse.NotBefore;
+            NotAfter = tokenResponse.NotAfter;
+            return tokenResponse.Token;
         }
     }
 }
