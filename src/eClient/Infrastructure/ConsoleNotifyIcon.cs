@@ -34,7 +34,7 @@ namespace eClient.Infrastructure
             TrayContextMenu = new ContextMenuStrip();
             // Exit is at index 0 and Open at index 1.
             TrayContextMenu.Items.Insert(0, new ToolStripMenuItem("Exit", null, Exit_Click));
-            TrayContextMenu.Items.Insert(1, new ToolStripMenuItem("Open", null, (EventHandler)OpenPage));
+            TrayContextMenu.Items.Insert(1, new ToolStripMenuItem("Open", null, OpenPage));
 
             // The icon path is relative to the current working directory, not the executable
             // folder.
