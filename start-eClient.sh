@@ -9,12 +9,11 @@ cd "$(dirname "$0")"
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 dotnet build src/eClient/eClient.csproj
 
-# --- Stand-ins (issue 4): distributor, SIUI services + OCSP validator, processing service.
+# Stand-ins: distributor, SIUI services + OCSP validator, processing service.
 # stubs/eClient/start.sh starts them (in the background) when it exists.
 if [ -f stubs/eClient/start.sh ]; then
   bash stubs/eClient/start.sh
 fi
-# ---
 
 # The tray's Open item runs xdg-open; without a desktop, stubs/WinForms/xdg-open stands in for it.
 if [ -z "${DISPLAY:-}${WAYLAND_DISPLAY:-}" ] || ! command -v xdg-open >/dev/null; then
