@@ -32,6 +32,18 @@ namespace eClient.Tests
         }
 
         [Fact]
+        public async Task Host_stops_at_once_while_the_distributor_is_unreachable()
+        {
+            using var host = new ChildHost(_stubs, null, $"AppConfig:DistributerUrl=http://127.0.0.1:{Stubs.FreePort()}/distributer");
+            await host.WaitForLine("Distributer - Connection refused");
+
+            System.Diagnostics.Process.Start("kill", $"-TERM {host.Process.Id}").WaitForExit();
+
+            // The retries end with the host instead of running until its 30 s shutdown timeout.
+            Assert.True(host.Process.WaitForExit(10000), host.ToString());
+        }
+
+        [Fact]
         public async Task Test_mode_registers_with_SendAppGuid_and_answers_by_TestType()
         {
             using var host = new ChildHost(_stubs, null, "AppConfig:Testing=true");

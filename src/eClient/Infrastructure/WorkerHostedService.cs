@@ -102,7 +102,7 @@ namespace eClient.Infrastructure
                 if (stoppingToken.IsCancellationRequested)
                     return;
                 await _connection.StopAsync();
-                await ConnectToDistributer();
+                await ConnectToDistributer(stoppingToken);
             };
 
             // The handler returns at once and the job runs on the thread pool. This keeps the hub
@@ -132,13 +132,13 @@ namespace eClient.Infrastructure
                     _notification.AddMessage($"Stop working JobID: {job.ID}");
                 });
             });
-            await ConnectToDistributer();
+            await ConnectToDistributer(stoppingToken);
         }
         /// <summary>
-        /// Retries without limit, waiting DistributerDelayConnect between attempts. Each retry is a
-        /// nested await rather than a loop.
+        /// Retries until the host stops, waiting DistributerDelayConnect between attempts. Each
+        /// retry is a nested await rather than a loop.
         /// </summary>
-        async Task ConnectToDistributer()
+        async Task ConnectToDistributer(CancellationToken stoppingToken)
         {
             try
             {
@@ -150,7 +150,9 @@ namespace eClient.Infrastructure
             {
                 _notification.AddMessage($"Distributer - " + ex.Message);
                 await Task.Delay(_appConfig.DistributerDelayConnect);
-                await ConnectToDistributer();
+                if (stoppingToken.IsCancellationRequested)
+                    return;
+                await ConnectToDistributer(stoppingToken);
             }
         }
         /// <summary>

@@ -83,7 +83,7 @@ namespace eClient.Infrastructure
                 if (stoppingToken.IsCancellationRequested)
                     return;
                 await _connection.StopAsync();
-                await ConnectToDistributer();
+                await ConnectToDistributer(stoppingToken);
             };
 
             // Jobs run on the thread pool. _username and _password are never assigned in this
@@ -99,13 +99,13 @@ namespace eClient.Infrastructure
                     _notification.AddMessage($"Stop working JobID: {job.ID}");
                 });
             });
-            await ConnectToDistributer();
+            await ConnectToDistributer(stoppingToken);
         }
 
         /// <summary>
-        /// Retries without limit, waiting DistributerDelayConnect between attempts.
+        /// Retries until the host stops, waiting DistributerDelayConnect between attempts.
         /// </summary>
-        async Task ConnectToDistributer()
+        async Task ConnectToDistributer(CancellationToken stoppingToken)
         {
             try
             {
@@ -117,7 +117,9 @@ namespace eClient.Infrastructure
             {
                 _notification.AddMessage($"Distributer - " + ex.Message);
                 await Task.Delay(_appConfig.DistributerDelayConnect);
-                await ConnectToDistributer();
+                if (stoppingToken.IsCancellationRequested)
+                    return;
+                await ConnectToDistributer(stoppingToken);
             }
         }
         async Task SendGuid()
