@@ -59,13 +59,11 @@ namespace common
 
                     if (totalBytesRead % (1024 * 100) == 0)
                     {
-                        DisplayProgress(totalBytesRead, fileSize, startTime);
-                        progressCallback?.Invoke(totalBytesRead, fileSize, fileSize > 0 ? totalBytesRead * 100.0d / fileSize : 0);
+                        DisplayProgress(totalBytesRead, fileSize, startTime, progressCallback);
                     }
                 }
 
-                DisplayProgress(totalBytesRead, fileSize, startTime);
-                progressCallback?.Invoke(totalBytesRead, fileSize, fileSize > 0 ? totalBytesRead * 100.0d / fileSize : 0);
+                DisplayProgress(totalBytesRead, fileSize, startTime, progressCallback);
 
                 Console.WriteLine($"\n下载完成: {remoteFilePath} -> {localFilePath}");
                 Console.WriteLine($"状态: {response.StatusDescription}");
@@ -93,8 +91,9 @@ namespace common
             }
             );
         }
-        private static void DisplayProgress(long bytesRead, long totalBytes, DateTime startTime)
+        private static void DisplayProgress(long bytesRead, long totalBytes, DateTime startTime, Action<long, long, double> progressCallback)
         {
+            progressCallback?.Invoke(bytesRead, totalBytes, totalBytes > 0 ? bytesRead * 100.0d / totalBytes : 0);
         }
         private static string GenerateProgressBar(double progress, int width)
         {
